@@ -83,7 +83,7 @@ namespace AlveRio
                         OAuthAccess.TokenResponse accessToken =
                             OAuthAccess.OAuthAuthorizationService.GetTwitterAccessToken(
                             this.consumer, OAUTH_ACCESSTOKENURL, OAUTH_REALM,
-                            this.reqToken, pin, OAuthAccess.HttpMethodType.POST, this.proxy
+                            this.reqToken, pin, OAuthAccess.HttpMethodType.Post, this.proxy
                             );
 
                         Application.DoEvents();

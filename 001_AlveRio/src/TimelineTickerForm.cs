@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.Windows.Media.Animation;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Diagnostics;
@@ -159,7 +158,7 @@ namespace AlveRio
             this.error420Label.ForeColor = AlveRioSkin.TickerWaringForeColor;
 
             // init size&location
-            System.Windows.Rect workArea = System.Windows.SystemParameters.WorkArea;
+            Rectangle workArea = Screen.PrimaryScreen.WorkingArea;
             // Spans the work-area width and sits on its bottom edge. For example, work-area height
             // 1040 and form height 40 give y = 1000.
             this.Width = (int)(workArea.Width);

@@ -1,4 +1,3 @@
-using AlveRio.Data;
 using System;
 using System.Net;
 using System.Text.RegularExpressions;

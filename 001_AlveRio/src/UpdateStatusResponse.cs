@@ -1,7 +1,6 @@
 using System.Security.Cryptography;
 using System.Web;
 
-using AlveRio.Data;
 
 namespace AlveRio
 {
