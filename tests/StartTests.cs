@@ -18,6 +18,8 @@ namespace AlveRio.Tests
             Settings.Default.Reset();
             // The test host has no entry assembly, where the bundled skin is looked for.
             Settings.Default.UseStaticSkin = false;
+            // With no account the main window asks for one at start.
+            AccessTokenManager.AddAccessToken("alice", "token", "secret");
         }
 
         public void Dispose()

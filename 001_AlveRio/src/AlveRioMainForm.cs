@@ -44,18 +44,75 @@ namespace AlveRio
             {
                 this.Icon = AlveRioSkin.AlveRioIcon;
             }
+            TwitterAPIConfigurationManager.LoadHelpConfiguration(Proxy);
+        }
+
+        /// <summary>
+        /// With no account held, says so and offers the authorization.
+        /// </summary>
+        private void AlverioMainForm_Shown(object sender, EventArgs e)
+        {
+            if (AccessTokenManager.Count == 0 &&
+                MessageBox.Show(this, MessageResource.AlveRioMainForm_MSG_NoAccessToken, MessageResource.AlveRioMainForm_Appname,
+                    MessageBoxButtons.YesNo) == DialogResult.Yes)
+            {
+                Authorize();
+            }
+        }
+
+        private void Authorize()
+        {
+            using (AuthenticationForm form = new AuthenticationForm())
+            {
+                if (form.ShowDialog(this) != DialogResult.OK)
+                {
+                    MessageBox.Show(this, MessageResource.AlveRioMainForm_MSG_AuthCanceled, MessageResource.AlveRioMainForm_Appname);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets a request token and lets the user approve it in the browser. With a proxy the
+        /// browser's proxy setting holds for the whole process, so the program restarts.
+        /// </summary>
+        private void AuthorizeInBrowser()
+        {
+            try
+            {
+                OAuthAccess.RequestToken requestToken = (OAuthAccess.RequestToken)OAuthAccess.OAuthAuthorizationService.GetRequestToken(
+                    Twitter.Consumer, Twitter.REQUEST_TOKEN_URL, Twitter.REALM, OAuthAccess.HttpMethodType.Post, Proxy).Token;
+                using (AuthBrowserForm form = new AuthBrowserForm(Twitter.AUTHORIZE_URL + requestToken.Token, Twitter.Consumer, requestToken, Proxy))
+                {
+                    if (form.ShowDialog(this) != DialogResult.OK)
+                    {
+                        MessageBox.Show(this, MessageResource.AlveRioMainForm_MSG_AuthCanceled, MessageResource.AlveRioMainForm_Appname);
+                    }
+                    else if (form.Restart)
+                    {
+                        MessageBox.Show(this, MessageResource.AlveRioMainForm_MSG_TwitterSuccessRestart, MessageResource.AlveRioMainForm_Appname);
+                        Application.Restart();
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(this, MessageResource.AlveRioMainForm_MSG_ErrorHappened, MessageResource.AlveRioMainForm_Appname);
+            }
         }
 
         private void InitializeComponent()
         {
             this.menuStrip = new MenuStrip();
             this.mainMenuItem = new ToolStripMenuItem("Menu");
+            this.mainMenuItem.DropDownItems.Add("Authorize with name and password...", null, (sender, e) => this.Authorize());
+            this.mainMenuItem.DropDownItems.Add("Authorize in the browser...", null, (sender, e) => this.AuthorizeInBrowser());
             this.mainMenuItem.DropDownItems.Add("Exit", null, (sender, e) => this.Close());
             this.menuStrip.Items.Add(this.mainMenuItem);
             this.MainMenuStrip = this.menuStrip;
             this.Controls.Add(this.menuStrip);
             this.ClientSize = new System.Drawing.Size(280, 60);
             this.Text = MessageResource.AlveRioMainForm_Appname;
+            this.Shown += new EventHandler(this.AlverioMainForm_Shown);
         }
     }
 }

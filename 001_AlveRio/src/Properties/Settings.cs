@@ -102,5 +102,11 @@ namespace AlveRio.Properties
 
         [UserScopedSetting, DefaultSettingValue("True")]
         public bool UseStaticSkin { get { return (bool)this["UseStaticSkin"]; } set { this["UseStaticSkin"] = value; } }
+
+        [UserScopedSetting]
+        public StringCollection Accounts { get { return (StringCollection)this["Accounts"]; } set { this["Accounts"] = value; } }
+
+        [UserScopedSetting, DefaultSettingValue("")]
+        public string SelectedAccount { get { return (string)this["SelectedAccount"]; } set { this["SelectedAccount"] = value; } }
     }
 }
