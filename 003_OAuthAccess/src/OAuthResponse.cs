@@ -53,7 +53,14 @@ namespace OAuthAccess
             Cookies = _response.Cookies;
             Headers = _response.Headers;
             IsFromCache = _response.IsFromCache;
-            IsMutuallyAuthenticated = _response.IsMutuallyAuthenticated;
+            try
+            {
+                IsMutuallyAuthenticated = _response.IsMutuallyAuthenticated;
+            }
+            catch (NotImplementedException)
+            {
+                // Mono does not implement it.
+            }
             LastModified = _response.LastModified;
             Method = _response.Method;
             ProtocolVersion = _response.ProtocolVersion;
