@@ -22,7 +22,7 @@ namespace AlveRio.Tests
         /// <summary>
         /// Authorizes through AuthenticationForm, as the main window's menu opens it.
         /// </summary>
-        private static string Authorize(string account, string password)
+        internal static string Authorize(string account, string password)
         {
             using (AuthenticationForm form = new AuthenticationForm())
             {

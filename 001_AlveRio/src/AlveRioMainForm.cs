@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using AlveRio.Properties;
 using Newtonsoft.Json.Linq;
 
@@ -58,6 +59,52 @@ namespace AlveRio
             {
                 Authorize();
             }
+            if (AccessTokenManager.Count > 0)
+            {
+                PostOtositter(Otositter.Config.TYPE_START, this);
+            }
+        }
+
+        private void AlverioMainForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            SystemEvents.SessionEnding -= new SessionEndingEventHandler(this.SystemEvents_SessionEnding);
+            SystemEvents.PowerModeChanged -= new PowerModeChangedEventHandler(this.SystemEvents_PowerModeChanged);
+            // Logoff and shutdown have posted their own message.
+            if (e.CloseReason != CloseReason.WindowsShutDown)
+            {
+                PostOtositter(Otositter.Config.TYPE_END, null);
+            }
+        }
+
+        private void SystemEvents_SessionEnding(object sender, SessionEndingEventArgs e)
+        {
+            PostOtositter(e.Reason == SessionEndReasons.Logoff ? Otositter.Config.TYPE_LOGOFF : Otositter.Config.TYPE_SHUTDOWN, null);
+        }
+
+        private void SystemEvents_PowerModeChanged(object sender, PowerModeChangedEventArgs e)
+        {
+            if (e.Mode == PowerModes.Suspend)
+            {
+                PostOtositter(Otositter.Config.TYPE_SLEEP, null);
+            }
+            else if (e.Mode == PowerModes.Resume)
+            {
+                PostOtositter(Otositter.Config.TYPE_RESUME, this);
+            }
+        }
+
+        /// <summary>
+        /// With Otositter on, posts the event's message with the time stamp for the selected
+        /// account. Without an owner it blocks, so that the post is sent before the program ends
+        /// or the computer sleeps.
+        /// </summary>
+        private void PostOtositter(int type, Form owner)
+        {
+            string message = Settings.Default.OtositterEnable ? new Otositter.Config(type).PickMessage(DateTime.Now) : null;
+            if (message != null)
+            {
+                new Twitter().UpdateStatus(owner, message + " " + Twitter.GetTimeStamp(), "", Proxy, delegate(int ret, UpdateStatusResponse res) { });
+            }
         }
 
         private void Authorize()
@@ -106,6 +153,13 @@ namespace AlveRio
             this.mainMenuItem = new ToolStripMenuItem("Menu");
             this.mainMenuItem.DropDownItems.Add("Authorize with name and password...", null, (sender, e) => this.Authorize());
             this.mainMenuItem.DropDownItems.Add("Authorize in the browser...", null, (sender, e) => this.AuthorizeInBrowser());
+            this.mainMenuItem.DropDownItems.Add("Otositter settings...", null, (sender, e) =>
+            {
+                using (Otositter.OtoConfigForm form = new Otositter.OtoConfigForm())
+                {
+                    form.ShowDialog(this);
+                }
+            });
             this.mainMenuItem.DropDownItems.Add("Exit", null, (sender, e) => this.Close());
             this.menuStrip.Items.Add(this.mainMenuItem);
             this.MainMenuStrip = this.menuStrip;
@@ -113,6 +167,9 @@ namespace AlveRio
             this.ClientSize = new System.Drawing.Size(280, 60);
             this.Text = MessageResource.AlveRioMainForm_Appname;
             this.Shown += new EventHandler(this.AlverioMainForm_Shown);
+            this.FormClosing += new FormClosingEventHandler(this.AlverioMainForm_FormClosing);
+            SystemEvents.SessionEnding += new SessionEndingEventHandler(this.SystemEvents_SessionEnding);
+            SystemEvents.PowerModeChanged += new PowerModeChangedEventHandler(this.SystemEvents_PowerModeChanged);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Otositter {
 	/// <summary>
@@ -313,6 +314,32 @@ namespace Otositter {
 				AlveRio.Properties.OtoSettings.Default.ResumeToTime3 = ChangeDateTime(ToTime3);
 				AlveRio.Properties.OtoSettings.Default.ResumeMessage3 = Message3;
 				AlveRio.Properties.OtoSettings.Default.Save();
+			}
+		}
+
+		private static Random random = new Random();
+
+		/// <summary>
+		/// Picks one message at random among message 1 and the enabled messages 2 and 3 that are
+		/// not empty and, where the time window is on, whose window holds the time of day of now.
+		/// Null when the event is off or no message fits.
+		/// </summary>
+		public String PickMessage(DateTime now) {
+			List<String> messages = new List<String>();
+			AddMessage(messages, true, Message, TimeSelect1Enable, FromTime1, ToTime1, now);
+			AddMessage(messages, Message2Enable, Message2, TimeSelect2Enable, FromTime2, ToTime2, now);
+			AddMessage(messages, Message3Enable, Message3, TimeSelect3Enable, FromTime3, ToTime3, now);
+			if (!Enabled || messages.Count == 0) {
+				return null;
+			}
+			return messages[random.Next(messages.Count)];
+		}
+
+		private void AddMessage(List<String> messages, bool enable, String message, bool timeSelect, DateTime from, DateTime to, DateTime now) {
+			DateTime time = ChangeDateTime(now);
+			if (enable && !String.IsNullOrEmpty(message)
+				&& (!timeSelect || (ChangeDateTime(from) <= time && time <= ChangeDateTime(to)))) {
+				messages.Add(message);
 			}
 		}
 	}
