@@ -1,5 +1,6 @@
-// Stand-in for Twitter, TwitPic and bit.ly that answers AlveRio's requests as its HTTP proxy,
-// for AlveRio's tests and for a user trying the program. It is not the real service.
+// Stand-in for Twitter, TwitPic, bit.ly and Google's language API that answers AlveRio's requests
+// as its HTTP proxy, for AlveRio's tests and for a user trying the program. It is not the real
+// service.
 // Start: dotnet run --project stubs/ServiceStandIn -- --urls http://127.0.0.1:<port>
 //        [--account name:password]... [--follow a:b]... [--consumer key:secret] [--page-size N]
 using System.Text.Encodings.Web;
@@ -50,6 +51,10 @@ var hosts = new Dictionary<string, Func<HttpContext, Task>>(StringComparer.Ordin
     ["twitpic.com"] = TwitPic.Site,
     ["api.bit.ly"] = Bitly.Api,
     ["bit.ly"] = Bitly.Redirect,
+    ["userstream.twitter.com"] = Twitter.UserStream,
+    ["stream.twitter.com"] = Twitter.FilterStream,
+    ["a0.twimg.com"] = Twitter.ProfileImage,
+    ["ajax.googleapis.com"] = GoogleLanguage.Api,
 };
 
 app.Run(async c =>

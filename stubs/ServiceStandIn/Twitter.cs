@@ -25,7 +25,7 @@ namespace ServiceStandIn
     /// <summary>The result of an OAuth check: whether the signature holds, the token used, the oauth_* header values.</summary>
     record Auth(bool Ok, Token? Token, Dictionary<string, string> Oauth);
 
-    static class Twitter
+    static partial class Twitter
     {
         public static string ConsumerKey = "YOUR_CONSUMER_KEY", ConsumerSecret = "YOUR_CONSUMER_SECRET";
         public static int PageSize = 100;
@@ -306,6 +306,7 @@ namespace ServiceStandIn
                 if (media != null) { media.Id = ++nextId; Medias[media.Id] = media; s.Text += $" http://pic.twitter.com/{media.Id}"; }
                 Statuses.Add(s);
                 me.Statuses++;
+                Publish(s);
                 return StatusJson(s, me);
             }
         }
