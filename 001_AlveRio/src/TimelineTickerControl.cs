@@ -496,7 +496,7 @@ namespace AlveRio
                 // Each click replaces translator, so Clear can cancel only the latest request.
                 if (to != null && (to.Length > 0)){
                     translator = new GoogleTranslate();
-                    translator.Translate(to, status.text, TranslateCallback);
+                    translator.Translate(to, retweet ? status.retweeted_status.text : status.text, TranslateCallback);
                 } else {
                     translator = null;
                 }
