@@ -1,0 +1,32 @@
+namespace AlveRio
+{
+    /// <summary>
+    /// One friend. Its list row is made on first use, on the UI thread, and then kept.
+    /// </summary>
+    public class Friend
+    {
+        private FriendControl control;
+
+        public string ScreenName { get; private set; }
+
+        public string Name { get; private set; }
+
+        public FriendControl Control
+        {
+            get
+            {
+                if (control == null)
+                {
+                    control = new FriendControl(ScreenName, Name);
+                }
+                return control;
+            }
+        }
+
+        public Friend(string screenName, string name)
+        {
+            ScreenName = screenName;
+            Name = name;
+        }
+    }
+}
