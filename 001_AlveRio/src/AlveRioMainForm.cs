@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Net;
 using System.Windows.Forms;
 using AlveRio.Properties;
@@ -33,6 +35,29 @@ namespace AlveRio
 
         private MenuStrip menuStrip;
         private ToolStripMenuItem mainMenuItem;
+
+        /// <summary>
+        /// A captured picture for the next compose window shown; cleared once one has taken it,
+        /// since the compose window disposes what it pastes.
+        /// </summary>
+        public Bitmap ClippedBitmap { get; set; }
+
+        /// <summary>
+        /// The last normal compose window hidden with its draft (EditForm.EditHide), and whether
+        /// the next one is to be built from it.
+        /// </summary>
+        public EditForm PreviousEditForm { get; set; }
+        public bool HideEditForm { get; set; }
+
+        /// <summary>
+        /// True while a compose window waits for its tweet or DM to be sent.
+        /// </summary>
+        public bool Sending { get; set; }
+
+        /// <summary>
+        /// True while a compose window shows the song recognition window (one at a time).
+        /// </summary>
+        public bool MidomiOpen { get; set; }
 
         public AlverioMainForm()
         {
@@ -100,12 +125,109 @@ namespace AlveRio
             }
         }
 
+        /// <summary>
+        /// Shows the compose window from any thread. topMost brings it to the front.
+        /// </summary>
+        public void InvokerShowEditForm(bool topMost)
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action<bool>(this.ShowEditForm), topMost);
+            }
+            else
+            {
+                this.ShowEditForm(topMost);
+            }
+        }
+
+        /// <summary>
+        /// Activates the open tweet window, or opens one: from the hidden draft if there is one,
+        /// with its text, else empty.
+        /// </summary>
+        private void ShowEditForm(bool topMost)
+        {
+            EditForm form = OpenEditForms().Find(f => !f.Mension && !f.DirectMessage);
+            if (form == null)
+            {
+                if (this.HideEditForm && this.PreviousEditForm != null)
+                {
+                    form = new EditForm(this.PreviousEditForm);
+                    form.SetRtfText(this.PreviousEditForm.EditRtfText);
+                }
+                else
+                {
+                    form = new EditForm(null, false);
+                }
+                this.HideEditForm = false;
+                this.PreviousEditForm = null;
+                form.Owner = this;
+                form.TopMost = topMost;
+                form.EditShow();
+                this.ClippedBitmap = null;
+                form.TopMost = false;
+            }
+            form.Activate();
+        }
+
+        /// <summary>
+        /// The compose windows shown now, tweets, replies and DMs, in the order they were opened.
+        /// </summary>
+        private List<EditForm> OpenEditForms()
+        {
+            List<EditForm> forms = new List<EditForm>();
+            foreach (Form form in this.OwnedForms)
+            {
+                if (form is EditForm && form.Visible)
+                {
+                    forms.Add((EditForm)form);
+                }
+            }
+            return forms;
+        }
+
+        /// <summary>
+        /// Ctrl+1 in a compose window: activates the next one, the first after the last.
+        /// </summary>
+        public void GotoNextEditForm(EditForm current)
+        {
+            GotoEditForm(current, 1);
+        }
+
+        /// <summary>
+        /// Ctrl+0 in a compose window: activates the previous one, the last before the first.
+        /// </summary>
+        public void GotoPreviousEditForm(EditForm current)
+        {
+            GotoEditForm(current, -1);
+        }
+
+        private void GotoEditForm(EditForm current, int step)
+        {
+            List<EditForm> forms = OpenEditForms();
+            int index = forms.IndexOf(current);
+            if (forms.Count > 1 && index >= 0)
+            {
+                EditForm next = forms[(index + step + forms.Count) % forms.Count];
+                next.Activate();
+                next.SetFocusToEditBox();
+            }
+        }
+
+        /// <summary>
+        /// Ctrl+F in a compose window: fetch mentions, DMs and friends now.
+        /// </summary>
+        public void DoNowThreadProc()
+        {
+            // the pollers (next issue) fetch from here
+        }
+
         private void InitializeComponent()
         {
             this.menuStrip = new MenuStrip();
             this.mainMenuItem = new ToolStripMenuItem("Menu");
             this.mainMenuItem.DropDownItems.Add("Authorize with name and password...", null, (sender, e) => this.Authorize());
             this.mainMenuItem.DropDownItems.Add("Authorize in the browser...", null, (sender, e) => this.AuthorizeInBrowser());
+            this.mainMenuItem.DropDownItems.Add("Tweet", null, (sender, e) => this.InvokerShowEditForm(true));
             this.mainMenuItem.DropDownItems.Add("Exit", null, (sender, e) => this.Close());
             this.menuStrip.Items.Add(this.mainMenuItem);
             this.MainMenuStrip = this.menuStrip;
