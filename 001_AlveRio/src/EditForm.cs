@@ -282,7 +282,7 @@ namespace AlveRio
                 
                 if (addressTextBoxFocused)
                 {
-                    location = editTextBox.GetPositionFromCharIndex(addressCustomTextBox.SelectionStart);
+                    location = addressCustomTextBox.GetPositionFromCharIndex(addressCustomTextBox.SelectionStart);
                     location.X = this.Location.X + addressCustomTextBox.Location.X + location.X;
                     location.Y = this.Location.Y + addressCustomTextBox.Location.Y + location.Y + (int)Math.Ceiling(addressCustomTextBox.Font.GetHeight());
                     return location;
@@ -679,6 +679,7 @@ namespace AlveRio
                 this.Top += e.Y - mousePoint.Y;
 
                 this.AutoCompForm.SetParent(this);
+                this.AutoCompHashtagForm.SetParent(this);
             }
         }
         #endregion
@@ -2190,7 +2191,7 @@ namespace AlveRio
                 pictureButton.Location = new Point(pictureButton.Location.X, calcY(dpiY, EditForm.PICTURE_LOCATION_Y - 20));
                 thumbnailPictureBox.Location = new Point(thumbnailPictureBox.Location.X, calcY(dpiY, EditForm.PICTURE_LOCATION_Y - 16));
                 clearButton.Location = new Point(clearButton.Location.X, pictureButton.Location.Y + calcY(dpiY, 24));
-                reduceButton.Location = new Point(reduceButton.Location.X, clearButton.Location.Y + 70);
+                reduceButton.Location = new Point(reduceButton.Location.X, clearButton.Location.Y + calcY(dpiY, 70));
                 size1Label.Location = new Point(size1Label.Location.X, clearButton.Location.Y + calcY(dpiY, 30));
                 size2Label.Location = new Point(size2Label.Location.X, size1Label.Location.Y + calcY(dpiY, 20));
             }
