@@ -142,7 +142,8 @@ namespace AlveRio
 
         /// <summary>
         /// Activates the open tweet window, or opens one: from the hidden draft if there is one,
-        /// with its text, else empty.
+        /// with its text, else empty. The draft's plain text is given, as Mono's RTF reader adds a
+        /// line break to it.
         /// </summary>
         private void ShowEditForm(bool topMost)
         {
@@ -152,7 +153,7 @@ namespace AlveRio
                 if (this.HideEditForm && this.PreviousEditForm != null)
                 {
                     form = new EditForm(this.PreviousEditForm);
-                    form.SetRtfText(this.PreviousEditForm.EditRtfText);
+                    form.SetText(this.PreviousEditForm.EditText);
                 }
                 else
                 {
