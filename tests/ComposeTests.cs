@@ -25,6 +25,9 @@ namespace AlveRio.Tests
         {
             this.standIn = standIn;
             standIn.UseInSettings();
+            // No reply windows of the mentions other tests posted.
+            Settings.Default.GetMensionsEnable = false;
+            Settings.Default.GetDirectMessageEnable = false;
             Authorize("alice", "alicepw");
             // Answers every message box with its first button (Yes, or OK) and notes its caption.
             boxCloser.Interval = 100;

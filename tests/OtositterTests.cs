@@ -15,12 +15,12 @@ namespace AlveRio.Tests
         {
             this.standIn = standIn;
             standIn.UseInSettings();
-            OtoSettings.Default.Reset();
+            ServiceStandIn.Reset(OtoSettings.Default);
         }
 
         public void Dispose()
         {
-            OtoSettings.Default.Reset();
+            ServiceStandIn.Reset(OtoSettings.Default);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -81,11 +82,24 @@ namespace AlveRio.Tests
         }
 
         /// <summary>
+        /// Mono's Reset leaves a setting not read yet in this process at its saved value, so each
+        /// is read first.
+        /// </summary>
+        public static void Reset(ApplicationSettingsBase settings)
+        {
+            foreach (SettingsProperty property in settings.Properties)
+            {
+                object value = settings[property.Name];
+            }
+            settings.Reset();
+        }
+
+        /// <summary>
         /// Resets the settings, points the local proxy at the stand-in and holds no account.
         /// </summary>
         public void UseInSettings()
         {
-            Settings.Default.Reset();
+            Reset(Settings.Default);
             Settings.Default.UseStaticSkin = false;
             Settings.Default.CosoCommunicationEnable = true;
             Settings.Default.LocalProxyPort = Port;
@@ -136,7 +150,7 @@ namespace AlveRio.Tests
             catch (InvalidOperationException)
             {
             }
-            Settings.Default.Reset();
+            Reset(Settings.Default);
         }
     }
 

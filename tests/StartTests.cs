@@ -15,7 +15,7 @@ namespace AlveRio.Tests
     {
         public StartTests()
         {
-            Settings.Default.Reset();
+            ServiceStandIn.Reset(Settings.Default);
             // The test host has no entry assembly, where the bundled skin is looked for.
             Settings.Default.UseStaticSkin = false;
             // With no account the main window asks for one at start.
@@ -24,7 +24,7 @@ namespace AlveRio.Tests
 
         public void Dispose()
         {
-            Settings.Default.Reset();
+            ServiceStandIn.Reset(Settings.Default);
         }
 
         [Fact]

@@ -60,6 +60,18 @@ namespace AlveRio
         /// </summary>
         public bool MidomiOpen { get; set; }
 
+        /// <summary>
+        /// The pollers of mentions, friends and direct messages, started at start.
+        /// </summary>
+        public GetMensionsThead mensionThread;
+        public GetFriendsThead friendsThread;
+        public GetDirectMessagesThead directMessagesThread;
+
+        /// <summary>
+        /// The mentions and direct messages received, by id, so that each opens one reply window.
+        /// </summary>
+        private Dictionary<string, Mension> mensions = new Dictionary<string, Mension>();
+
         public AlverioMainForm()
         {
             AlveRioSkin.Load();
@@ -71,6 +83,13 @@ namespace AlveRio
                 this.Icon = AlveRioSkin.AlveRioIcon;
             }
             TwitterAPIConfigurationManager.LoadHelpConfiguration(Proxy);
+
+            this.mensionThread = new GetMensionsThead(this, new AlveRioThreadCallback2(this.MensionsReceived),
+                Settings.Default.GetMensionsInterval, Settings.Default.MensionsCount, Settings.Default.GetMensionsEnable);
+            this.friendsThread = new GetFriendsThead(this, new AlveRioThreadCallback(this.FriendsReceived),
+                Settings.Default.GetFriendsInterval);
+            this.directMessagesThread = new GetDirectMessagesThead(this, new AlveRioThreadCallback2(this.DirectMessagesReceived),
+                Settings.Default.GetDirectMessageInterval, Settings.Default.DirectMessagesCount, Settings.Default.GetDirectMessageEnable);
         }
 
         /// <summary>
@@ -88,12 +107,70 @@ namespace AlveRio
             {
                 PostOtositter(Otositter.Config.TYPE_START, this);
             }
+            this.mensionThread.Start();
+            this.friendsThread.Start();
+            this.directMessagesThread.Start();
+        }
+
+        /// <summary>
+        /// The pollers' callbacks run on their threads: the windows are made on the UI thread.
+        /// </summary>
+        private void MensionsReceived(JArray statuses)
+        {
+            this.BeginInvoke(new MethodInvoker(delegate { this.ShowMensions(statuses, false); }));
+        }
+
+        private void DirectMessagesReceived(JArray messages)
+        {
+            this.BeginInvoke(new MethodInvoker(delegate { this.ShowMensions(messages, true); }));
+        }
+
+        /// <summary>
+        /// Opens the reply window of each mention or direct message not seen before, oldest first,
+        /// unless it is older than a day.
+        /// </summary>
+        private void ShowMensions(JArray items, bool directMessage)
+        {
+            for (int i = items.Count - 1; i >= 0; i--)
+            {
+                JObject item = (JObject)items[i];
+                string key = (directMessage ? "DM" : "") + (string)item["id_str"];
+                if (!this.mensions.ContainsKey(key))
+                {
+                    Mension mension = directMessage ? new DirectMessage(item) : new Mension(item);
+                    this.mensions[key] = mension;
+                    if (!mension.IsOld())
+                    {
+                        mension.Show(true, false, this);
+                    }
+                }
+            }
+        }
+
+        private void FriendsReceived(JObject page)
+        {
+            foreach (JToken user in page["users"])
+            {
+                Friends.Add((string)user["screen_name"], (string)user["name"]);
+            }
+        }
+
+        private void ShowConfigForm()
+        {
+            using (ConfigForm form = new ConfigForm())
+            {
+                form.ShowDialog(this);
+            }
+            Proxy = new VidaliaConf().CreateWebProxy();
         }
 
         private void AlverioMainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             SystemEvents.SessionEnding -= new SessionEndingEventHandler(this.SystemEvents_SessionEnding);
             SystemEvents.PowerModeChanged -= new PowerModeChangedEventHandler(this.SystemEvents_PowerModeChanged);
+            this.mensionThread.Stop();
+            this.friendsThread.Stop();
+            this.directMessagesThread.Stop();
             // Logoff and shutdown have posted their own message.
             if (e.CloseReason != CloseReason.WindowsShutDown)
             {
@@ -266,7 +343,9 @@ namespace AlveRio
         /// </summary>
         public void DoNowThreadProc()
         {
-            // the pollers (next issue) fetch from here
+            this.mensionThread.DoNow();
+            this.friendsThread.DoNow();
+            this.directMessagesThread.DoNow();
         }
 
         private void InitializeComponent()
@@ -275,6 +354,13 @@ namespace AlveRio
             this.mainMenuItem = new ToolStripMenuItem("Menu");
             this.mainMenuItem.DropDownItems.Add("Authorize with name and password...", null, (sender, e) => this.Authorize());
             this.mainMenuItem.DropDownItems.Add("Authorize in the browser...", null, (sender, e) => this.AuthorizeInBrowser());
+            this.mainMenuItem.DropDownItems.Add("Settings...", null, (sender, e) => this.ShowConfigForm());
+            this.mainMenuItem.DropDownItems.Add("Thread status...", null, (sender, e) =>
+            {
+                ThreadStatusForm form = new ThreadStatusForm();
+                form.Owner = this;
+                form.Show();
+            });
             this.mainMenuItem.DropDownItems.Add("Otositter settings...", null, (sender, e) =>
             {
                 using (Otositter.OtoConfigForm form = new Otositter.OtoConfigForm())
