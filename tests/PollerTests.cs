@@ -67,6 +67,7 @@ namespace AlveRio.Tests
             EditForm reply = WaitForReplyWindow(first);
             Assert.True(reply.Mension);
             Assert.Equal("bob", reply.OriginalFrom);
+            Assert.False(reply.EditTextChanged);
 
             string second = "@alice second " + Guid.NewGuid();
             PostAsBob(second, null);

@@ -171,6 +171,11 @@ namespace AlveRio
             this.mensionThread.Stop();
             this.friendsThread.Stop();
             this.directMessagesThread.Stop();
+            // Closed here on the UI thread, before a Mension's finalizer would close them on its own.
+            foreach (Mension mension in this.mensions.Values)
+            {
+                mension.Close();
+            }
             // Logoff and shutdown have posted their own message.
             if (e.CloseReason != CloseReason.WindowsShutDown)
             {

@@ -2610,10 +2610,11 @@ namespace AlveRio
 
         private void EditTextBox_TextChanged(object sender, EventArgs e)
         {
-            // Only reply and DM forms mark edits with "*". Ctrl+O removes the mark again.
+            // Only reply and DM forms mark edits with "*", once the text differs from the received
+            // one. Ctrl+O removes the mark again.
             if ((this.mension == true) || (this.directMessage == true))
             {
-                if (this.label1.Text.StartsWith("*") == false)
+                if (this.label1.Text.StartsWith("*") == false && this.editTextBox.Text != this.originalText)
                 {
                     this.label1.Text = "*" + this.label1.Text;
                     this.editTextChanged = true;
