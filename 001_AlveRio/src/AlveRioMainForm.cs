@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Net;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -35,6 +37,41 @@ namespace AlveRio
         private MenuStrip menuStrip;
         private ToolStripMenuItem mainMenuItem;
 
+        /// <summary>
+        /// A captured picture for the next compose window shown; cleared once one has taken it,
+        /// since the compose window disposes what it pastes.
+        /// </summary>
+        public Bitmap ClippedBitmap { get; set; }
+
+        /// <summary>
+        /// The last normal compose window hidden with its draft (EditForm.EditHide), and whether
+        /// the next one is to be built from it.
+        /// </summary>
+        public EditForm PreviousEditForm { get; set; }
+        public bool HideEditForm { get; set; }
+
+        /// <summary>
+        /// True while a compose window waits for its tweet or DM to be sent.
+        /// </summary>
+        public bool Sending { get; set; }
+
+        /// <summary>
+        /// True while a compose window shows the song recognition window (one at a time).
+        /// </summary>
+        public bool MidomiOpen { get; set; }
+
+        /// <summary>
+        /// The pollers of mentions, friends and direct messages, started at start.
+        /// </summary>
+        public GetMensionsThead mensionThread;
+        public GetFriendsThead friendsThread;
+        public GetDirectMessagesThead directMessagesThread;
+
+        /// <summary>
+        /// The mentions and direct messages received, by id, so that each opens one reply window.
+        /// </summary>
+        private Dictionary<string, Mension> mensions = new Dictionary<string, Mension>();
+
         public AlverioMainForm()
         {
             AlveRioSkin.Load();
@@ -46,6 +83,13 @@ namespace AlveRio
                 this.Icon = AlveRioSkin.AlveRioIcon;
             }
             TwitterAPIConfigurationManager.LoadHelpConfiguration(Proxy);
+
+            this.mensionThread = new GetMensionsThead(this, new AlveRioThreadCallback2(this.MensionsReceived),
+                Settings.Default.GetMensionsInterval, Settings.Default.MensionsCount, Settings.Default.GetMensionsEnable);
+            this.friendsThread = new GetFriendsThead(this, new AlveRioThreadCallback(this.FriendsReceived),
+                Settings.Default.GetFriendsInterval);
+            this.directMessagesThread = new GetDirectMessagesThead(this, new AlveRioThreadCallback2(this.DirectMessagesReceived),
+                Settings.Default.GetDirectMessageInterval, Settings.Default.DirectMessagesCount, Settings.Default.GetDirectMessageEnable);
         }
 
         /// <summary>
@@ -63,12 +107,75 @@ namespace AlveRio
             {
                 PostOtositter(Otositter.Config.TYPE_START, this);
             }
+            this.mensionThread.Start();
+            this.friendsThread.Start();
+            this.directMessagesThread.Start();
+        }
+
+        /// <summary>
+        /// The pollers' callbacks run on their threads: the windows are made on the UI thread.
+        /// </summary>
+        private void MensionsReceived(JArray statuses)
+        {
+            this.BeginInvoke(new MethodInvoker(delegate { this.ShowMensions(statuses, false); }));
+        }
+
+        private void DirectMessagesReceived(JArray messages)
+        {
+            this.BeginInvoke(new MethodInvoker(delegate { this.ShowMensions(messages, true); }));
+        }
+
+        /// <summary>
+        /// Opens the reply window of each mention or direct message not seen before, oldest first,
+        /// unless it is older than a day.
+        /// </summary>
+        private void ShowMensions(JArray items, bool directMessage)
+        {
+            for (int i = items.Count - 1; i >= 0; i--)
+            {
+                JObject item = (JObject)items[i];
+                string key = (directMessage ? "DM" : "") + (string)item["id_str"];
+                if (!this.mensions.ContainsKey(key))
+                {
+                    Mension mension = directMessage ? new DirectMessage(item) : new Mension(item);
+                    this.mensions[key] = mension;
+                    if (!mension.IsOld())
+                    {
+                        mension.Show(true, false, this);
+                    }
+                }
+            }
+        }
+
+        private void FriendsReceived(JObject page)
+        {
+            foreach (JToken user in page["users"])
+            {
+                Friends.Add((string)user["screen_name"], (string)user["name"]);
+            }
+        }
+
+        private void ShowConfigForm()
+        {
+            using (ConfigForm form = new ConfigForm())
+            {
+                form.ShowDialog(this);
+            }
+            Proxy = new VidaliaConf().CreateWebProxy();
         }
 
         private void AlverioMainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             SystemEvents.SessionEnding -= new SessionEndingEventHandler(this.SystemEvents_SessionEnding);
             SystemEvents.PowerModeChanged -= new PowerModeChangedEventHandler(this.SystemEvents_PowerModeChanged);
+            this.mensionThread.Stop();
+            this.friendsThread.Stop();
+            this.directMessagesThread.Stop();
+            // Closed here on the UI thread, before a Mension's finalizer would close them on its own.
+            foreach (Mension mension in this.mensions.Values)
+            {
+                mension.Close();
+            }
             // Logoff and shutdown have posted their own message.
             if (e.CloseReason != CloseReason.WindowsShutDown)
             {
@@ -147,12 +254,118 @@ namespace AlveRio
             }
         }
 
+        /// <summary>
+        /// Shows the compose window from any thread. topMost brings it to the front.
+        /// </summary>
+        public void InvokerShowEditForm(bool topMost)
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action<bool>(this.ShowEditForm), topMost);
+            }
+            else
+            {
+                this.ShowEditForm(topMost);
+            }
+        }
+
+        /// <summary>
+        /// Activates the open tweet window, or opens one: from the hidden draft if there is one,
+        /// with its text, else empty. The draft's plain text is given, as Mono's RTF reader adds a
+        /// line break to it.
+        /// </summary>
+        private void ShowEditForm(bool topMost)
+        {
+            EditForm form = OpenEditForms().Find(f => !f.Mension && !f.DirectMessage);
+            if (form == null)
+            {
+                if (this.HideEditForm && this.PreviousEditForm != null)
+                {
+                    form = new EditForm(this.PreviousEditForm);
+                    form.SetText(this.PreviousEditForm.EditText);
+                }
+                else
+                {
+                    form = new EditForm(null, false);
+                }
+                this.HideEditForm = false;
+                this.PreviousEditForm = null;
+                form.Owner = this;
+                form.TopMost = topMost;
+                form.EditShow();
+                this.ClippedBitmap = null;
+                form.TopMost = false;
+            }
+            form.Activate();
+        }
+
+        /// <summary>
+        /// The compose windows shown now, tweets, replies and DMs, in the order they were opened.
+        /// </summary>
+        private List<EditForm> OpenEditForms()
+        {
+            List<EditForm> forms = new List<EditForm>();
+            foreach (Form form in this.OwnedForms)
+            {
+                if (form is EditForm && form.Visible)
+                {
+                    forms.Add((EditForm)form);
+                }
+            }
+            return forms;
+        }
+
+        /// <summary>
+        /// Ctrl+1 in a compose window: activates the next one, the first after the last.
+        /// </summary>
+        public void GotoNextEditForm(EditForm current)
+        {
+            GotoEditForm(current, 1);
+        }
+
+        /// <summary>
+        /// Ctrl+0 in a compose window: activates the previous one, the last before the first.
+        /// </summary>
+        public void GotoPreviousEditForm(EditForm current)
+        {
+            GotoEditForm(current, -1);
+        }
+
+        private void GotoEditForm(EditForm current, int step)
+        {
+            List<EditForm> forms = OpenEditForms();
+            int index = forms.IndexOf(current);
+            if (forms.Count > 1 && index >= 0)
+            {
+                EditForm next = forms[(index + step + forms.Count) % forms.Count];
+                next.Activate();
+                next.SetFocusToEditBox();
+            }
+        }
+
+        /// <summary>
+        /// Ctrl+F in a compose window: fetch mentions, DMs and friends now.
+        /// </summary>
+        public void DoNowThreadProc()
+        {
+            this.mensionThread.DoNow();
+            this.friendsThread.DoNow();
+            this.directMessagesThread.DoNow();
+        }
+
         private void InitializeComponent()
         {
             this.menuStrip = new MenuStrip();
             this.mainMenuItem = new ToolStripMenuItem("Menu");
             this.mainMenuItem.DropDownItems.Add("Authorize with name and password...", null, (sender, e) => this.Authorize());
             this.mainMenuItem.DropDownItems.Add("Authorize in the browser...", null, (sender, e) => this.AuthorizeInBrowser());
+            this.mainMenuItem.DropDownItems.Add("Settings...", null, (sender, e) => this.ShowConfigForm());
+            this.mainMenuItem.DropDownItems.Add("Thread status...", null, (sender, e) =>
+            {
+                ThreadStatusForm form = new ThreadStatusForm();
+                form.Owner = this;
+                form.Show();
+            });
             this.mainMenuItem.DropDownItems.Add("Otositter settings...", null, (sender, e) =>
             {
                 using (Otositter.OtoConfigForm form = new Otositter.OtoConfigForm())
@@ -160,6 +373,7 @@ namespace AlveRio
                     form.ShowDialog(this);
                 }
             });
+            this.mainMenuItem.DropDownItems.Add("Tweet", null, (sender, e) => this.InvokerShowEditForm(true));
             this.mainMenuItem.DropDownItems.Add("Exit", null, (sender, e) => this.Close());
             this.menuStrip.Items.Add(this.mainMenuItem);
             this.MainMenuStrip = this.menuStrip;
