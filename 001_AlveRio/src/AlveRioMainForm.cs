@@ -72,6 +72,17 @@ namespace AlveRio
         /// </summary>
         private Dictionary<string, Mension> mensions = new Dictionary<string, Mension>();
 
+        /// <summary>
+        /// The ticker's settings dialog while the ticker shows it.
+        /// </summary>
+        public TimelineTickerConfigForm timelineConfingForm;
+
+        /// <summary>
+        /// The statuses the ticker has received, newest first, which it shows again when opened.
+        /// </summary>
+        private StreamStatusList statusList = new StreamStatusList(20);
+        private TimelineTickerForm timelineTickerForm;
+
         public AlverioMainForm()
         {
             AlveRioSkin.Load();
@@ -110,6 +121,10 @@ namespace AlveRio
             this.mensionThread.Start();
             this.friendsThread.Start();
             this.directMessagesThread.Start();
+            if (Settings.Default.TimelineTickerEnable)
+            {
+                ShowTimelineTicker();
+            }
         }
 
         /// <summary>
@@ -164,6 +179,26 @@ namespace AlveRio
             Proxy = new VidaliaConf().CreateWebProxy();
         }
 
+        /// <summary>
+        /// Opens the ticker with the statuses received so far and its stream, which ends when it
+        /// closes; activates it when it is open.
+        /// </summary>
+        private void ShowTimelineTicker()
+        {
+            if (this.timelineTickerForm != null && !this.timelineTickerForm.IsDisposed)
+            {
+                this.timelineTickerForm.Activate();
+                return;
+            }
+            TimelineTickerForm form = new TimelineTickerForm(this.statusList);
+            form.Owner = this;
+            form.TopMost = Settings.Default.TimelineFormTopMost;
+            form.Show();
+            TimelineStream stream = new TimelineStream(form, this.statusList);
+            form.FormClosed += (sender, e) => stream.Stop();
+            this.timelineTickerForm = form;
+        }
+
         private void AlverioMainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             SystemEvents.SessionEnding -= new SessionEndingEventHandler(this.SystemEvents_SessionEnding);
@@ -175,6 +210,11 @@ namespace AlveRio
             foreach (Mension mension in this.mensions.Values)
             {
                 mension.Close();
+            }
+            // Mono does not close owned forms with their owner; closing ends the ticker's stream.
+            if (this.timelineTickerForm != null && !this.timelineTickerForm.IsDisposed)
+            {
+                this.timelineTickerForm.Close();
             }
             // Logoff and shutdown have posted their own message.
             if (e.CloseReason != CloseReason.WindowsShutDown)
@@ -374,6 +414,7 @@ namespace AlveRio
                 }
             });
             this.mainMenuItem.DropDownItems.Add("Tweet", null, (sender, e) => this.InvokerShowEditForm(true));
+            this.mainMenuItem.DropDownItems.Add("Timeline ticker", null, (sender, e) => this.ShowTimelineTicker());
             this.mainMenuItem.DropDownItems.Add("Exit", null, (sender, e) => this.Close());
             this.menuStrip.Items.Add(this.mainMenuItem);
             this.MainMenuStrip = this.menuStrip;
