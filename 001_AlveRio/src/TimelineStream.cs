@@ -28,7 +28,6 @@ namespace AlveRio
         private StreamStatusList list;
         private volatile bool stop;
         private HttpWebRequest request;
-        private Point mouse;
 
         public TimelineStream(TimelineTickerForm form, StreamStatusList list)
         {
@@ -146,13 +145,20 @@ namespace AlveRio
         }
 
         /// <summary>
-        /// True while the mouse is on the ticker where it was at the last call.
+        /// True while the mouse stays still on the ticker for half a second.
         /// </summary>
         private bool MouseResting()
         {
-            Point was = this.mouse;
-            this.Ui(() => this.mouse = this.form.Bounds.Contains(Cursor.Position) ? Cursor.Position : Point.Empty);
-            return this.mouse != Point.Empty && this.mouse == was;
+            Point was = this.MouseOnTicker();
+            Thread.Sleep(500);
+            return was != Point.Empty && was == this.MouseOnTicker();
+        }
+
+        private Point MouseOnTicker()
+        {
+            Point p = Point.Empty;
+            this.Ui(() => p = this.form.Bounds.Contains(Cursor.Position) ? Cursor.Position : Point.Empty);
+            return p;
         }
 
         /// <summary>
