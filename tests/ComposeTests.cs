@@ -67,7 +67,7 @@ namespace AlveRio.Tests
             return main.OwnedForms.OfType<EditForm>().Single(form => form.Visible);
         }
 
-        private static bool Key(Control control, Keys keys)
+        internal static bool Key(Control control, Keys keys)
         {
             Message msg = Message.Create(control.Handle, 0x100, (IntPtr)(keys & Keys.KeyCode), IntPtr.Zero);
             return (bool)typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { msg, keys });

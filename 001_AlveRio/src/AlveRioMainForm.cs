@@ -291,12 +291,32 @@ namespace AlveRio
                 this.HideEditForm = false;
                 this.PreviousEditForm = null;
                 form.Owner = this;
-                form.TopMost = topMost;
-                form.EditShow();
-                this.ClippedBitmap = null;
-                form.TopMost = false;
             }
+            // EditShow also pastes ClippedBitmap into a window already open.
+            form.TopMost = topMost;
+            form.EditShow();
+            this.ClippedBitmap = null;
+            form.TopMost = false;
             form.Activate();
+        }
+
+        /// <summary>
+        /// Opens the capture overlay; a region captured for a tweet becomes ClippedBitmap and goes
+        /// to the compose window.
+        /// </summary>
+        private void ShowCaptureForm()
+        {
+            CaptureForm capture = new CaptureForm();
+            capture.FormClosed += delegate
+            {
+                if (capture.ClippedBitmap != null)
+                {
+                    this.ClippedBitmap = capture.ClippedBitmap;
+                    this.ShowEditForm(true);
+                }
+                capture.Dispose();
+            };
+            capture.Show();
         }
 
         /// <summary>
@@ -373,6 +393,7 @@ namespace AlveRio
                     form.ShowDialog(this);
                 }
             });
+            this.mainMenuItem.DropDownItems.Add("Screen capture", null, (sender, e) => this.ShowCaptureForm());
             this.mainMenuItem.DropDownItems.Add("Tweet", null, (sender, e) => this.InvokerShowEditForm(true));
             this.mainMenuItem.DropDownItems.Add("Exit", null, (sender, e) => this.Close());
             this.menuStrip.Items.Add(this.mainMenuItem);

@@ -425,7 +425,8 @@ namespace AlveRio
 				g.CopyFromScreen(this.rectControl.Location.X, this.rectControl.Location.Y, 0, 0, size);
 				Clipboard.SetImage(bitmap);
 				g.Dispose();
-				bitmap.Dispose();
+				// The bitmap is not disposed: Mono's clipboard keeps the image itself and reads it
+				// when it is asked for.
 			}
 		}
 
