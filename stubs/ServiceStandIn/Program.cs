@@ -57,7 +57,7 @@ app.Run(async c =>
     try
     {
         if (hosts.TryGetValue(c.Request.Host.Host, out var handler)) await handler(c);
-        else c.Response.StatusCode = 404;
+        else await Pages.Any(c);
     }
     catch (Exception e) when (!c.Response.HasStarted)
     {
