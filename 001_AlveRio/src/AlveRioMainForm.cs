@@ -38,6 +38,13 @@ namespace AlveRio
         private ToolStripMenuItem mainMenuItem;
 
         /// <summary>
+        /// Reads the clipboard's text while the program runs; the text last read, so that only a
+        /// newly copied link is handed on.
+        /// </summary>
+        private Timer clipboardTimer;
+        private string clipboardText;
+
+        /// <summary>
         /// A captured picture for the next compose window shown; cleared once one has taken it,
         /// since the compose window disposes what it pastes.
         /// </summary>
@@ -71,6 +78,8 @@ namespace AlveRio
                 this.Icon = AlveRioSkin.AlveRioIcon;
             }
             TwitterAPIConfigurationManager.LoadHelpConfiguration(Proxy);
+            this.clipboardText = Clipboard.GetText();
+            this.clipboardTimer.Start();
         }
 
         /// <summary>
@@ -92,6 +101,7 @@ namespace AlveRio
 
         private void AlverioMainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            this.clipboardTimer.Stop();
             SystemEvents.SessionEnding -= new SessionEndingEventHandler(this.SystemEvents_SessionEnding);
             SystemEvents.PowerModeChanged -= new PowerModeChangedEventHandler(this.SystemEvents_PowerModeChanged);
             // Logoff and shutdown have posted their own message.
@@ -234,6 +244,25 @@ namespace AlveRio
         }
 
         /// <summary>
+        /// With URL detection on, a link newly copied to the clipboard goes to the compose window
+        /// opened last.
+        /// </summary>
+        private void ClipboardTimer_Tick(object sender, EventArgs e)
+        {
+            string text = Clipboard.GetText();
+            if (text == this.clipboardText)
+            {
+                return;
+            }
+            this.clipboardText = text;
+            List<EditForm> forms = OpenEditForms();
+            if (Settings.Default.UrlFindEnable && forms.Count > 0 && UrlMatchTool.IsMatchUrl(text))
+            {
+                forms[forms.Count - 1].InsertUrl(text);
+            }
+        }
+
+        /// <summary>
         /// Ctrl+1 in a compose window: activates the next one, the first after the last.
         /// </summary>
         public void GotoNextEditForm(EditForm current)
@@ -291,6 +320,9 @@ namespace AlveRio
             this.Text = MessageResource.AlveRioMainForm_Appname;
             this.Shown += new EventHandler(this.AlverioMainForm_Shown);
             this.FormClosing += new FormClosingEventHandler(this.AlverioMainForm_FormClosing);
+            this.clipboardTimer = new Timer();
+            this.clipboardTimer.Interval = 500;
+            this.clipboardTimer.Tick += new EventHandler(this.ClipboardTimer_Tick);
             SystemEvents.SessionEnding += new SessionEndingEventHandler(this.SystemEvents_SessionEnding);
             SystemEvents.PowerModeChanged += new PowerModeChangedEventHandler(this.SystemEvents_PowerModeChanged);
         }

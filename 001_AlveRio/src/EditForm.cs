@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.IO;
+using System.Net;
 using System.Runtime.InteropServices;
 using System.Web;
 using AlveRio.Properties;
@@ -60,6 +61,10 @@ namespace AlveRio
         private bool autoCompleteHashtagFocused;
         private CustomTextBox addressCustomTextBox;
         private BitlyApi bitly;
+        /// <summary>
+        /// What InsertUrl put in last (the title and the link), for an update to replace.
+        /// </summary>
+        private string urlText;
         private Rectangle screenRect;
         private bool directMessageSend;
         private bool editTextBoxFocused;
@@ -2806,6 +2811,71 @@ namespace AlveRio
         {
             this.editTextBox.SelectedText = str;
             this.editTextBox.SelectionLength = 0;
+        }
+
+        /// <summary>
+        /// A link copied to the clipboard, put in as Settings.UrlInsert says: 1 inserted at the
+        /// caret, 2 updated, 3 as UrlInsertConfirmForm answers; anything else skips it. It goes in
+        /// shortened, after the page's title with UrlInsertWithTitle. An update replaces what the
+        /// last link put in, where that still stands, and otherwise inserts.
+        /// </summary>
+        public void InsertUrl(string url)
+        {
+            int mode = Settings.Default.UrlInsert;
+            if (mode == 3)
+            {
+                using (UrlInsertConfirmForm form = new UrlInsertConfirmForm())
+                {
+                    mode = form.ShowConfirmDialog(this);
+                }
+            }
+            if (mode != 1 && mode != 2)
+            {
+                return;
+            }
+            string text = this.bitly.Shorten(url, AlverioMainForm.Proxy);
+            if (text.Length == 0)
+            {
+                text = url;
+            }
+            string title = Settings.Default.UrlInsertWithTitle ? GetPageTitle(url) : "";
+            if (title.Length > 0)
+            {
+                text = title + " " + text;
+            }
+            int index = this.urlText == null ? -1 : this.editTextBox.Text.LastIndexOf(this.urlText);
+            if (mode == 2 && index >= 0)
+            {
+                this.editTextBox.Select(index, this.urlText.Length);
+            }
+            this.InsertString(text);
+            this.urlText = text;
+        }
+
+        /// <summary>
+        /// The page's title, fetched on plain http through the program's proxy; "" on any failure.
+        /// </summary>
+        private string GetPageTitle(string url)
+        {
+            try
+            {
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http" + url.Substring(url.IndexOf("://")));
+                request.Timeout = request.ReadWriteTimeout = this.bitly.Timeout;
+                if (AlverioMainForm.Proxy != null)
+                {
+                    request.Proxy = AlverioMainForm.Proxy;
+                }
+                using (WebResponse response = request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                {
+                    Match match = Regex.Match(reader.ReadToEnd(), "<title[^>]*>(.*?)</title>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                    return Regex.Replace(HttpUtility.HtmlDecode(match.Groups[1].Value), "\\s+", " ").Trim();
+                }
+            }
+            catch (Exception)
+            {
+                return "";
+            }
         }
 
         /// <summary>
