@@ -1,0 +1,129 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using AlveRio.Properties;
+using Xunit;
+
+namespace AlveRio.Tests
+{
+    /// <summary>
+    /// A link copied to the clipboard while the main window runs, going to the compose window it
+    /// opened, the stand-in shortening it and serving its page.
+    /// </summary>
+    [Collection("service")]
+    public class UrlDetectionTests : IDisposable
+    {
+        private AlverioMainForm main;
+        private System.Windows.Forms.Timer answerer = new System.Windows.Forms.Timer();
+        private string answer;
+        private int asked;
+
+        public UrlDetectionTests(ServiceStandIn standIn)
+        {
+            standIn.UseInSettings();
+            new Twitter().GetAccessTokenByXAuth(null, "alice", "alicepw", AlverioMainForm.Proxy, ret => Assert.Equal(0, ret));
+            Settings.Default.UrlFindEnable = true;
+            Settings.Default.UrlInsert = 1;
+            // Answers the confirm dialog with the button named in answer.
+            answerer.Interval = 100;
+            answerer.Tick += (sender, e) =>
+            {
+                foreach (UrlInsertConfirmForm box in Application.OpenForms.OfType<UrlInsertConfirmForm>().Where(f => f.Visible).ToList())
+                {
+                    asked++;
+                    ((Button)box.Controls[answer]).PerformClick();
+                }
+            };
+            answerer.Start();
+            main = new AlverioMainForm();
+            main.Show();
+        }
+
+        public void Dispose()
+        {
+            main.Close();
+            answerer.Dispose();
+        }
+
+        private EditForm Open()
+        {
+            ToolStripMenuItem menu = (ToolStripMenuItem)main.MainMenuStrip.Items[0];
+            menu.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "Tweet").PerformClick();
+            Application.DoEvents();
+            return main.OwnedForms.OfType<EditForm>().Single(form => form.Visible);
+        }
+
+        /// <summary>
+        /// Copies the link and returns the short link the stand-in gives it.
+        /// </summary>
+        private static string Copy(string url)
+        {
+            Clipboard.SetText(url);
+            return new BitlyApi().Shorten(url, AlverioMainForm.Proxy);
+        }
+
+        private static void Pump(int milliseconds)
+        {
+            DateTime limit = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < limit)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        [Fact]
+        public void InsertPutsTheShortLinkAtTheCaretOnce()
+        {
+            EditForm form = Open();
+            form.SetText(" is new");
+            string shortUrl = Copy("http://example.com/insert");
+            ServiceStandIn.PumpUntil(() => form.GetText() != " is new");
+            Pump(1500);
+            Assert.Equal(shortUrl + " is new", form.GetText());
+        }
+
+        [Fact]
+        public void ConfirmAsksAndInsertsUpdatesOrSkipsAsAnswered()
+        {
+            Settings.Default.UrlInsert = 3;
+            EditForm form = Open();
+            form.SetText(" ok");
+            answer = "insertButton";
+            string first = Copy("http://example.com/first");
+            ServiceStandIn.PumpUntil(() => form.GetText() != " ok");
+            Assert.Equal(first + " ok", form.GetText());
+
+            answer = "updateButton";
+            string second = Copy("http://example.com/second");
+            ServiceStandIn.PumpUntil(() => asked == 2);
+            Assert.Equal(second + " ok", form.GetText());
+
+            answer = "noInsertButton";
+            Copy("http://example.com/third");
+            ServiceStandIn.PumpUntil(() => asked == 3);
+            Assert.Equal(second + " ok", form.GetText());
+        }
+
+        [Fact]
+        public void WithTitleThePageTitleComesBeforeTheLink()
+        {
+            Settings.Default.UrlInsertWithTitle = true;
+            EditForm form = Open();
+            string shortUrl = Copy("https://example.org/news");
+            ServiceStandIn.PumpUntil(() => form.GetText() != "");
+            Assert.Equal("Page at example.org/news " + shortUrl, form.GetText());
+        }
+
+        [Fact]
+        public void WithDetectionOffNothingIsInserted()
+        {
+            Settings.Default.UrlFindEnable = false;
+            EditForm form = Open();
+            Copy("http://example.net/off");
+            Pump(1500);
+            Assert.Equal("", form.GetText());
+        }
+    }
+}
