@@ -38,6 +38,13 @@ namespace AlveRio
         private ToolStripMenuItem mainMenuItem;
 
         /// <summary>
+        /// Reads the clipboard's text while the program runs; the text last read, so that only a
+        /// newly copied link is handed on.
+        /// </summary>
+        private Timer clipboardTimer;
+        private string clipboardText;
+
+        /// <summary>
         /// A captured picture for the next compose window shown; cleared once one has taken it,
         /// since the compose window disposes what it pastes.
         /// </summary>
@@ -101,6 +108,8 @@ namespace AlveRio
                 Settings.Default.GetFriendsInterval);
             this.directMessagesThread = new GetDirectMessagesThead(this, new AlveRioThreadCallback2(this.DirectMessagesReceived),
                 Settings.Default.GetDirectMessageInterval, Settings.Default.DirectMessagesCount, Settings.Default.GetDirectMessageEnable);
+            this.clipboardText = Clipboard.GetText();
+            this.clipboardTimer.Start();
         }
 
         /// <summary>
@@ -201,6 +210,7 @@ namespace AlveRio
 
         private void AlverioMainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            this.clipboardTimer.Stop();
             SystemEvents.SessionEnding -= new SessionEndingEventHandler(this.SystemEvents_SessionEnding);
             SystemEvents.PowerModeChanged -= new PowerModeChangedEventHandler(this.SystemEvents_PowerModeChanged);
             this.mensionThread.Stop();
@@ -331,12 +341,32 @@ namespace AlveRio
                 this.HideEditForm = false;
                 this.PreviousEditForm = null;
                 form.Owner = this;
-                form.TopMost = topMost;
-                form.EditShow();
-                this.ClippedBitmap = null;
-                form.TopMost = false;
             }
+            // EditShow also pastes ClippedBitmap into a window already open.
+            form.TopMost = topMost;
+            form.EditShow();
+            this.ClippedBitmap = null;
+            form.TopMost = false;
             form.Activate();
+        }
+
+        /// <summary>
+        /// Opens the capture overlay; a region captured for a tweet becomes ClippedBitmap and goes
+        /// to the compose window.
+        /// </summary>
+        private void ShowCaptureForm()
+        {
+            CaptureForm capture = new CaptureForm();
+            capture.FormClosed += delegate
+            {
+                if (capture.ClippedBitmap != null)
+                {
+                    this.ClippedBitmap = capture.ClippedBitmap;
+                    this.ShowEditForm(true);
+                }
+                capture.Dispose();
+            };
+            capture.Show();
         }
 
         /// <summary>
@@ -353,6 +383,25 @@ namespace AlveRio
                 }
             }
             return forms;
+        }
+
+        /// <summary>
+        /// With URL detection on, a link newly copied to the clipboard goes to the compose window
+        /// opened last.
+        /// </summary>
+        private void ClipboardTimer_Tick(object sender, EventArgs e)
+        {
+            string text = Clipboard.GetText();
+            if (text == this.clipboardText)
+            {
+                return;
+            }
+            this.clipboardText = text;
+            List<EditForm> forms = OpenEditForms();
+            if (Settings.Default.UrlFindEnable && forms.Count > 0 && UrlMatchTool.IsMatchUrl(text))
+            {
+                forms[forms.Count - 1].InsertUrl(text);
+            }
         }
 
         /// <summary>
@@ -413,6 +462,7 @@ namespace AlveRio
                     form.ShowDialog(this);
                 }
             });
+            this.mainMenuItem.DropDownItems.Add("Screen capture", null, (sender, e) => this.ShowCaptureForm());
             this.mainMenuItem.DropDownItems.Add("Tweet", null, (sender, e) => this.InvokerShowEditForm(true));
             this.mainMenuItem.DropDownItems.Add("Timeline ticker", null, (sender, e) => this.ShowTimelineTicker());
             this.mainMenuItem.DropDownItems.Add("Exit", null, (sender, e) => this.Close());
@@ -423,6 +473,9 @@ namespace AlveRio
             this.Text = MessageResource.AlveRioMainForm_Appname;
             this.Shown += new EventHandler(this.AlverioMainForm_Shown);
             this.FormClosing += new FormClosingEventHandler(this.AlverioMainForm_FormClosing);
+            this.clipboardTimer = new Timer();
+            this.clipboardTimer.Interval = 500;
+            this.clipboardTimer.Tick += new EventHandler(this.ClipboardTimer_Tick);
             SystemEvents.SessionEnding += new SessionEndingEventHandler(this.SystemEvents_SessionEnding);
             SystemEvents.PowerModeChanged += new PowerModeChangedEventHandler(this.SystemEvents_PowerModeChanged);
         }
