@@ -33,8 +33,8 @@ namespace AlveRio.Tests
         }
 
         /// <summary>
-        /// Starts the main window for the account, which opens the ticker with its stream in the
-        /// given mode, and waits until the stream is open.
+        /// Starts the main window for the account; with the ticker enabled it opens the ticker and
+        /// its stream in the given mode.
         /// </summary>
         private TimelineTickerForm Open(string account, int mode, string track)
         {
