@@ -51,7 +51,7 @@ namespace AlveRio.Tests
             Friends.RemoveAll();
         }
 
-        private static void Authorize(string account, string password)
+        internal static void Authorize(string account, string password)
         {
             new Twitter().GetAccessTokenByXAuth(null, account, password, AlverioMainForm.Proxy, ret => Assert.Equal(0, ret));
         }

@@ -22,7 +22,7 @@ namespace AlveRio.Tests
         public UrlDetectionTests(ServiceStandIn standIn)
         {
             standIn.UseInSettings();
-            new Twitter().GetAccessTokenByXAuth(null, "alice", "alicepw", AlverioMainForm.Proxy, ret => Assert.Equal(0, ret));
+            ComposeTests.Authorize("alice", "alicepw");
             Settings.Default.UrlFindEnable = true;
             Settings.Default.UrlInsert = 1;
             // Answers the confirm dialog with the button named in answer.
