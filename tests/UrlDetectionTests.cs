@@ -1,4 +1,8 @@
 using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -114,6 +118,41 @@ namespace AlveRio.Tests
             string shortUrl = Copy("https://example.org/news");
             ServiceStandIn.PumpUntil(() => form.GetText() != "");
             Assert.Equal("Page at example.org/news " + shortUrl, form.GetText());
+        }
+
+        /// <summary>
+        /// Puts a file on the clipboard as another program, xclip, which offers it as any format
+        /// asked for.
+        /// </summary>
+        private static void CopyElsewhere(string type, string file)
+        {
+            using (Process xclip = Process.Start("xclip", "-selection clipboard -t " + type + " -i " + file))
+            {
+                xclip.WaitForExit();
+            }
+            Pump(1500);
+        }
+
+        /// <summary>
+        /// Mono fails to read another program's picture, and, once this program has copied text,
+        /// another program's text too: the program goes on and inserts the next link.
+        /// </summary>
+        [Fact]
+        public void ALinkCopiedElsewhereAfterAPictureIsInserted()
+        {
+            EditForm form = Open();
+            Clipboard.SetText("own text");
+            string picture = Path.GetTempFileName();
+            using (Bitmap bitmap = new Bitmap(8, 8))
+            {
+                bitmap.Save(picture, ImageFormat.Png);
+            }
+            CopyElsewhere("image/png", picture);
+            string link = Path.GetTempFileName();
+            File.WriteAllText(link, "http://example.com/elsewhere");
+            CopyElsewhere("UTF8_STRING", link);
+            ServiceStandIn.PumpUntil(() => form.GetText() != "");
+            Assert.StartsWith("http://bit.ly/", form.GetText());
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Net;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using AlveRio.Properties;
@@ -27,7 +28,7 @@ namespace AlveRio
     /// The main window: it loads the skin and the proxy at start, and its menu opens the
     /// program's parts. Closing it ends the program.
     /// </summary>
-    public class AlverioMainForm : Form
+    public class AlverioMainForm : Form, IMessageFilter
     {
         /// <summary>
         /// The proxy for every request of the program; null while Coso communication is off.
@@ -108,8 +109,9 @@ namespace AlveRio
                 Settings.Default.GetFriendsInterval);
             this.directMessagesThread = new GetDirectMessagesThead(this, new AlveRioThreadCallback2(this.DirectMessagesReceived),
                 Settings.Default.GetDirectMessageInterval, Settings.Default.DirectMessagesCount, Settings.Default.GetDirectMessageEnable);
-            this.clipboardText = Clipboard.GetText();
+            this.clipboardText = ReadClipboardText();
             this.clipboardTimer.Start();
+            Application.AddMessageFilter(this);
         }
 
         /// <summary>
@@ -211,6 +213,7 @@ namespace AlveRio
         private void AlverioMainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             this.clipboardTimer.Stop();
+            Application.RemoveMessageFilter(this);
             SystemEvents.SessionEnding -= new SessionEndingEventHandler(this.SystemEvents_SessionEnding);
             SystemEvents.PowerModeChanged -= new PowerModeChangedEventHandler(this.SystemEvents_PowerModeChanged);
             this.mensionThread.Stop();
@@ -391,7 +394,7 @@ namespace AlveRio
         /// </summary>
         private void ClipboardTimer_Tick(object sender, EventArgs e)
         {
-            string text = Clipboard.GetText();
+            string text = ReadClipboardText() ?? "";
             if (text == this.clipboardText)
             {
                 return;
@@ -402,6 +405,45 @@ namespace AlveRio
             {
                 forms[forms.Count - 1].InsertUrl(text);
             }
+        }
+
+        /// <summary>
+        /// The clipboard's text, or null when it can't be read. Mono reads every format at once and
+        /// fails the whole read at one it can't convert: another program's picture offered as
+        /// text, or its text offered in a format this program once wrote serialized, which Mono
+        /// then goes on asking every program for, so those formats are made plain again.
+        /// </summary>
+        private static string ReadClipboardText()
+        {
+            try
+            {
+                return Clipboard.GetText();
+            }
+            catch (Exception)
+            {
+                Type format = typeof(DataFormats.Format);
+                FieldInfo serializable = format.GetField("is_serializable", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (serializable != null)
+                {
+                    PropertyInfo next = format.GetProperty("Next", BindingFlags.NonPublic | BindingFlags.Instance);
+                    for (object f = format.GetProperty("List", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); f != null; f = next.GetValue(f))
+                    {
+                        serializable.SetValue(f, false);
+                    }
+                }
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Drops Ctrl+V in a compose window's box while the clipboard can't be read, as the box's
+        /// paste would read it and Mono's failure end the program. Mono can't read another
+        /// program's picture, so a picture copied there is not pasted.
+        /// </summary>
+        public bool PreFilterMessage(ref Message m)
+        {
+            return m.Msg == 0x0100 && (Keys)(int)m.WParam == Keys.V && Control.ModifierKeys == Keys.Control &&
+                Control.FromHandle(m.HWnd) is CustomTextBox && ReadClipboardText() == null;
         }
 
         /// <summary>
