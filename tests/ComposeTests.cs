@@ -190,6 +190,35 @@ namespace AlveRio.Tests
         }
 
         [Fact]
+        public void AtSuggestionsListAgainAfterTheWindowThatShowedThemClosed()
+        {
+            Friends.Add("bob", "Bob");
+            EditForm form = Open();
+            form.InsertString("@b");
+            KeyUp(Box(form, "editTextBox"));
+            Assert.True(form.AutoCompForm.Visible);
+            Key(form, Keys.Shift | Keys.Enter);
+            ServiceStandIn.PumpUntil(() => form.IsDisposed);
+
+            EditForm next = Open();
+            CustomTextBox box = Box(next, "editTextBox");
+            box.Focus();
+            next.InsertString("@b");
+            KeyUp(box);
+            Assert.True(Key(box, Keys.Down));
+            Key(next.AutoCompForm, Keys.Return);
+            Assert.Equal("@bob", next.GetText());
+        }
+
+        [Fact]
+        public void CtrlHKeepsTheWindowOpaqueAndGoesNoFurther()
+        {
+            EditForm form = Open();
+            Assert.True(Key(Box(form, "editTextBox"), Keys.Control | Keys.H));
+            Assert.True(form.Hakkiri);
+        }
+
+        [Fact]
         public void AShortLinkUnderTheMouseIsExpanded()
         {
             string shortUrl = new BitlyApi().Shorten("http://example.com/a/long/page", AlverioMainForm.Proxy);

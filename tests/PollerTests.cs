@@ -96,6 +96,43 @@ namespace AlveRio.Tests
         }
 
         [Fact]
+        public void AnAuthorizationFromTheMenuFetchesAtOnce()
+        {
+            // Answers the start question No, and the authorization window with alice's password.
+            System.Windows.Forms.Timer answerer = new System.Windows.Forms.Timer();
+            answerer.Interval = 100;
+            answerer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                {
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        form.Controls.OfType<Button>().Single(button => button.Text == "No").PerformClick();
+                    }
+                    else if (form is AuthenticationForm)
+                    {
+                        if (form.Controls["accountTextBox"].Text == "")
+                        {
+                            form.Controls["accountTextBox"].Text = "alice";
+                            form.Controls["passwordTextBox"].Text = "alicepw";
+                        }
+                        ((Button)form.Controls["authButton"]).PerformClick();
+                    }
+                }
+            };
+            answerer.Start();
+            main = new AlverioMainForm();
+            main.Show();
+            // The pollers' first fetch, with no account, is past.
+            ServiceStandIn.PumpUntil(() => main.friendsThread.GetState() != ThreadState.Unstarted);
+            Thread.Sleep(1000);
+            ToolStripMenuItem menu = (ToolStripMenuItem)main.MainMenuStrip.Items[0];
+            menu.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text.StartsWith("Authorize with")).PerformClick();
+            answerer.Dispose();
+            ServiceStandIn.PumpUntil(() => Friends.ContainsKey("carol"));
+        }
+
+        [Fact]
         public void SavingTheSettingsRestartsThePollersWithTheNewInterval()
         {
             Start();

@@ -275,6 +275,10 @@ namespace AlveRio
                 {
                     MessageBox.Show(this, MessageResource.AlveRioMainForm_MSG_AuthCanceled, MessageResource.AlveRioMainForm_Appname);
                 }
+                else
+                {
+                    this.DoNowThreadProc();
+                }
             }
         }
 
@@ -298,6 +302,10 @@ namespace AlveRio
                     {
                         MessageBox.Show(this, MessageResource.AlveRioMainForm_MSG_TwitterSuccessRestart, MessageResource.AlveRioMainForm_Appname);
                         Application.Restart();
+                    }
+                    else
+                    {
+                        this.DoNowThreadProc();
                     }
                 }
             }

@@ -1292,6 +1292,7 @@ namespace AlveRio
                 // Recolouring applies the new opacity right away. While hakkiri is true,
                 // EditForm_Deactivate does not fade the form.
                 this.SetDefaultColor();
+                return true;
             }
             else if (keyData == (Keys.Control | Keys.R))
             {

@@ -1,7 +1,8 @@
 namespace AlveRio
 {
     /// <summary>
-    /// One friend. Its list row is made on first use, on the UI thread, and then kept.
+    /// One friend. Its list row is made on first use, on the UI thread, and then kept until a
+    /// closed compose window's list disposes it.
     /// </summary>
     public class Friend
     {
@@ -15,7 +16,7 @@ namespace AlveRio
         {
             get
             {
-                if (control == null)
+                if (control == null || control.IsDisposed)
                 {
                     control = new FriendControl(ScreenName, Name);
                 }
