@@ -84,6 +84,16 @@ namespace AlveRio
             SetColor(false);
         }
 
+        /// <summary>
+        /// True also while this window is being activated: Mono deactivates the compose window
+        /// once this one is active but before it has the focus, and the compose window closes
+        /// it unless it has the focus.
+        /// </summary>
+        public override bool Focused
+        {
+            get { return base.Focused || Form.ActiveForm == this; }
+        }
+
         private static ShortCutKeyInfo Info(uint flag, string title, string description, Keys keys)
         {
             return new ShortCutKeyInfo(flag, title, description, keys, false, false);
