@@ -11,7 +11,7 @@ namespace AlveRio
     /// window's kind (tweet, reply or DM) allows. It holds no focusable control, so that the
     /// window itself keeps the focus that Ctrl+Tab gives it.
     /// </summary>
-    public class ShortCutKeyHelpForm : Form
+    public class ShortCutKeyHelpForm : CompanionForm
     {
         const uint E = ShortCutKeyInfo.ENABLEKEY_EDITFORM_FLAG;
         const uint M = ShortCutKeyInfo.ENABLEKEY_MENSION_FLAG;
@@ -82,16 +82,6 @@ namespace AlveRio
             this.Activated += (sender, e) => SetColor(true);
             this.Deactivate += (sender, e) => SetColor(false);
             SetColor(false);
-        }
-
-        /// <summary>
-        /// True also while this window is being activated: Mono deactivates the compose window
-        /// once this one is active but before it has the focus, and the compose window closes
-        /// it unless it has the focus.
-        /// </summary>
-        public override bool Focused
-        {
-            get { return base.Focused || Form.ActiveForm == this; }
         }
 
         private static ShortCutKeyInfo Info(uint flag, string title, string description, Keys keys)
