@@ -43,8 +43,7 @@ namespace AlveRio.Tests
         /// </summary>
         private CaptureForm Capture(string button)
         {
-            ToolStripMenuItem menu = (ToolStripMenuItem)main.MainMenuStrip.Items[0];
-            menu.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "Screen capture").PerformClick();
+            ComposeTests.ClickMenu(main, "Screen capture");
             Application.DoEvents();
             CaptureForm capture = Application.OpenForms.OfType<CaptureForm>().Single();
             Mouse(capture, "OnMouseDown", 100, 100);

@@ -57,12 +57,20 @@ namespace AlveRio.Tests
         }
 
         /// <summary>
-        /// The main window's "Tweet" menu item, and the tweet window it shows.
+        /// Clicks the main window's menu item of that text.
         /// </summary>
-        private EditForm Open()
+        internal static void ClickMenu(AlverioMainForm main, string text)
         {
             ToolStripMenuItem menu = (ToolStripMenuItem)main.MainMenuStrip.Items[0];
-            menu.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "Tweet").PerformClick();
+            menu.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == text).PerformClick();
+        }
+
+        /// <summary>
+        /// The main window's "Tweet" menu item, and the tweet window it shows.
+        /// </summary>
+        internal static EditForm Open(AlverioMainForm main)
+        {
+            ClickMenu(main, "Tweet");
             Application.DoEvents();
             return main.OwnedForms.OfType<EditForm>().Single(form => form.Visible);
         }
@@ -90,7 +98,7 @@ namespace AlveRio.Tests
         [Fact]
         public void ATweetTypedInTheWindowReachesTheService()
         {
-            EditForm form = Open();
+            EditForm form = Open(main);
             form.SetText("lunch at noon #alverio");
             Assert.True(Key(form, Keys.Shift | Keys.Enter));
             standIn.WaitForLog("POST api.twitter.com /1/statuses/update.json -> 200 [alice] status=\"lunch at noon #alverio\"");
@@ -102,7 +110,7 @@ namespace AlveRio.Tests
         [Fact]
         public void ARefusedTweetComesBackInItsWindow()
         {
-            EditForm form = Open();
+            EditForm form = Open(main);
             string text = new string('x', 141);
             form.SetText(text);
             Key(form, Keys.Shift | Keys.Enter);
@@ -115,7 +123,7 @@ namespace AlveRio.Tests
         public void TheCapturedPictureGoesWithTheTweet()
         {
             main.ClippedBitmap = new Bitmap(40, 30);
-            EditForm form = Open();
+            EditForm form = Open(main);
             Assert.Null(main.ClippedBitmap);
             Assert.True(form.PictureSelected);
             form.SetText("the view");
@@ -128,7 +136,7 @@ namespace AlveRio.Tests
         [Fact]
         public void ADirectMessageGoesToItsAddressAndAnEmptyAddressIsCaught()
         {
-            EditForm form = Open();
+            EditForm form = Open(main);
             Key(form, Keys.Control | Keys.D);
             form.SetText("see you there");
             Assert.True(Key(form, Keys.Shift | Keys.Enter));
@@ -145,19 +153,19 @@ namespace AlveRio.Tests
         [Fact]
         public void AHiddenDraftComesBackInTheNextWindow()
         {
-            EditForm form = Open();
+            EditForm form = Open(main);
             form.SetText("half a thought");
             form.PasteImage(new Bitmap(20, 10));
             form.Location = new Point(120, 140);
             Key(form, Keys.Alt | Keys.F4);
             Assert.True(form.IsDisposed);
 
-            EditForm next = Open();
+            EditForm next = Open(main);
             Assert.NotSame(form, next);
             Assert.Equal("half a thought", next.GetText());
             Assert.True(next.PictureSelected);
             Assert.Equal(new Point(120, 140), next.Location);
-            Assert.Same(next, Open());
+            Assert.Same(next, Open(main));
         }
 
         [Fact]
@@ -167,7 +175,7 @@ namespace AlveRio.Tests
             Friends.Add("bobby", "Bobby");
             Friends.Add("carol", "Carol");
             Settings.Default.Hashtags = new StringCollection { "alverio", "beta", "Alps" };
-            EditForm form = Open();
+            EditForm form = Open(main);
             CustomTextBox box = Box(form, "editTextBox");
             box.Focus();
 
@@ -193,14 +201,14 @@ namespace AlveRio.Tests
         public void AtSuggestionsListAgainAfterTheWindowThatShowedThemClosed()
         {
             Friends.Add("bob", "Bob");
-            EditForm form = Open();
+            EditForm form = Open(main);
             form.InsertString("@b");
             KeyUp(Box(form, "editTextBox"));
             Assert.True(form.AutoCompForm.Visible);
             Key(form, Keys.Shift | Keys.Enter);
             ServiceStandIn.PumpUntil(() => form.IsDisposed);
 
-            EditForm next = Open();
+            EditForm next = Open(main);
             CustomTextBox box = Box(next, "editTextBox");
             box.Focus();
             next.InsertString("@b");
@@ -213,7 +221,7 @@ namespace AlveRio.Tests
         [Fact]
         public void CtrlHKeepsTheWindowOpaqueAndGoesNoFurther()
         {
-            EditForm form = Open();
+            EditForm form = Open(main);
             Assert.True(Key(Box(form, "editTextBox"), Keys.Control | Keys.H));
             Assert.True(form.Hakkiri);
         }
@@ -223,7 +231,7 @@ namespace AlveRio.Tests
         {
             string shortUrl = new BitlyApi().Shorten("http://example.com/a/long/page", AlverioMainForm.Proxy);
             Assert.StartsWith("http://bit.ly/", shortUrl);
-            EditForm form = Open();
+            EditForm form = Open(main);
             form.SetText("see " + shortUrl);
             CustomTextBox box = Box(form, "editTextBox");
             Point point = box.GetPositionFromCharIndex(8);
@@ -237,7 +245,7 @@ namespace AlveRio.Tests
         public void WithTwoAccountsTheWindowNamesTheAccountAndCtrlNSwitchesIt()
         {
             Authorize("bob", "bobpw");
-            EditForm form = Open();
+            EditForm form = Open(main);
             Label account = (Label)form.Controls["usernameLabel"];
             Assert.Equal("bob", account.Text);
             Key(form, Keys.Control | Keys.N);

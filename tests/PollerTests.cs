@@ -126,8 +126,7 @@ namespace AlveRio.Tests
             // The pollers' first fetch, with no account, is past.
             ServiceStandIn.PumpUntil(() => main.friendsThread.GetState() != ThreadState.Unstarted);
             Thread.Sleep(1000);
-            ToolStripMenuItem menu = (ToolStripMenuItem)main.MainMenuStrip.Items[0];
-            menu.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text.StartsWith("Authorize with")).PerformClick();
+            ComposeTests.ClickMenu(main, "Authorize with name and password...");
             answerer.Dispose();
             ServiceStandIn.PumpUntil(() => Friends.ContainsKey("carol"));
         }

@@ -50,14 +50,6 @@ namespace AlveRio.Tests
             answerer.Dispose();
         }
 
-        private EditForm Open()
-        {
-            ToolStripMenuItem menu = (ToolStripMenuItem)main.MainMenuStrip.Items[0];
-            menu.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "Tweet").PerformClick();
-            Application.DoEvents();
-            return main.OwnedForms.OfType<EditForm>().Single(form => form.Visible);
-        }
-
         /// <summary>
         /// Copies the link and returns the short link the stand-in gives it.
         /// </summary>
@@ -80,7 +72,7 @@ namespace AlveRio.Tests
         [Fact]
         public void InsertPutsTheShortLinkAtTheCaretOnce()
         {
-            EditForm form = Open();
+            EditForm form = ComposeTests.Open(main);
             form.SetText(" is new");
             string shortUrl = Copy("http://example.com/insert");
             ServiceStandIn.PumpUntil(() => form.GetText() != " is new");
@@ -92,7 +84,7 @@ namespace AlveRio.Tests
         public void ConfirmAsksAndInsertsUpdatesOrSkipsAsAnswered()
         {
             Settings.Default.UrlInsert = 3;
-            EditForm form = Open();
+            EditForm form = ComposeTests.Open(main);
             form.SetText(" ok");
             answer = "insertButton";
             string first = Copy("http://example.com/first");
@@ -114,7 +106,7 @@ namespace AlveRio.Tests
         public void WithTitleThePageTitleComesBeforeTheLink()
         {
             Settings.Default.UrlInsertWithTitle = true;
-            EditForm form = Open();
+            EditForm form = ComposeTests.Open(main);
             string shortUrl = Copy("https://example.org/news");
             ServiceStandIn.PumpUntil(() => form.GetText() != "");
             Assert.Equal("Page at example.org/news " + shortUrl, form.GetText());
@@ -140,7 +132,7 @@ namespace AlveRio.Tests
         [Fact]
         public void ALinkCopiedElsewhereAfterAPictureIsInserted()
         {
-            EditForm form = Open();
+            EditForm form = ComposeTests.Open(main);
             Clipboard.SetText("own text");
             string picture = Path.GetTempFileName();
             using (Bitmap bitmap = new Bitmap(8, 8))
@@ -159,7 +151,7 @@ namespace AlveRio.Tests
         public void WithDetectionOffNothingIsInserted()
         {
             Settings.Default.UrlFindEnable = false;
-            EditForm form = Open();
+            EditForm form = ComposeTests.Open(main);
             Copy("http://example.net/off");
             Pump(1500);
             Assert.Equal("", form.GetText());
