@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -39,16 +40,25 @@ namespace AlveRio.Tests
         }
 
         /// <summary>
-        /// Opens the overlay from the menu, drags a 120x80 rectangle and clicks a toolbar button.
+        /// Opens the overlay from the menu, drags a 120x80 rectangle (by way of a point up and left
+        /// of the start), drags its right edge 20 further and clicks a toolbar button.
         /// </summary>
-        private CaptureForm Capture(string button)
+        private CaptureForm Capture(string button, out Rectangle marked)
         {
             ComposeTests.ClickMenu(main, "Screen capture");
             Application.DoEvents();
             CaptureForm capture = Application.OpenForms.OfType<CaptureForm>().Single();
             Mouse(capture, "OnMouseDown", 100, 100);
+            Mouse(capture, "OnMouseMove", 60, 60);
             Mouse(capture, "OnMouseMove", 220, 180);
             Mouse(capture, "OnMouseUp", 220, 180);
+            // The rectangle's own events, in its coordinates.
+            CaptureRectControl rect = capture.Controls.OfType<CaptureRectControl>().Single();
+            Mouse(rect, "OnMouseMove", 119, 40);
+            Mouse(rect, "OnMouseDown", 119, 40);
+            Mouse(rect, "OnMouseMove", 139, 40);
+            Mouse(rect, "OnMouseUp", 139, 40);
+            marked = rect.Bounds;
             Application.DoEvents();
             ((Button)capture.OwnedForms[0].Controls["flowLayoutPanel1"].Controls[button]).PerformClick();
             Application.DoEvents();
@@ -58,9 +68,10 @@ namespace AlveRio.Tests
         [Fact]
         public void ARegionCapturedForATweetIsPostedAsItsPicture()
         {
-            Capture("tweetButton");
+            Rectangle marked;
+            Capture("tweetButton", out marked);
             EditForm form = main.OwnedForms.OfType<EditForm>().Single(f => f.Visible);
-            Assert.Equal("120x80", form.Controls.Find("size1Label", true)[0].Text);
+            Assert.Equal("140x80", form.Controls.Find("size1Label", true)[0].Text);
             Assert.Null(main.ClippedBitmap);
             form.SetText("my screen");
             ComposeTests.Key(form.Controls.Find("editTextBox", true)[0], Keys.Shift | Keys.Return);
@@ -71,8 +82,10 @@ namespace AlveRio.Tests
         public void CopyPutsTheRegionOnTheClipboard()
         {
             Clipboard.Clear();
-            CaptureForm capture = Capture("copyButton");
+            Rectangle marked;
+            CaptureForm capture = Capture("copyButton", out marked);
             Assert.True(Clipboard.ContainsImage());
+            Assert.Equal(new Rectangle(100, 100, 140, 80), marked);
             Assert.Equal(MessageResource.ScreenCapture_MSG_Copied, capture.OwnedForms[0].Controls["messageLabel"].Text);
             capture.Close();
             Assert.Empty(main.OwnedForms.OfType<EditForm>().Where(f => f.Visible));

@@ -178,6 +178,8 @@ namespace AlveRio.Tests
             EditForm form = Open(main);
             CustomTextBox box = Box(form, "editTextBox");
             box.Focus();
+            // The input method is on, and not composing.
+            box.ImeMode = ImeMode.On;
 
             form.InsertString("hi @BO");
             KeyUp(box);

@@ -93,6 +93,12 @@ namespace AlveRio.Tests
             ServiceStandIn.PumpUntil(() => Friends.ContainsKey("carol"));
             Assert.True(Friends.ContainsKey("bob"));
             Assert.False(Friends.ContainsKey("alice"));
+
+            // Another account's friends take the place of the first one's.
+            TwitterTests.Authorize("bob", "bobpw");
+            main.DoNowThreadProc();
+            ServiceStandIn.PumpUntil(() => Friends.ContainsKey("alice"));
+            Assert.False(Friends.ContainsKey("carol"));
         }
 
         [Fact]
@@ -161,6 +167,11 @@ namespace AlveRio.Tests
             control.PerformClick();
             Assert.NotEqual(ThreadState.Stopped, main.friendsThread.GetState());
             form.Close();
+
+            // A poller that was never started starts at once.
+            GetFriendsThead poller = new GetFriendsThead(main, page => { }, 60);
+            Assert.True(System.Threading.Tasks.Task.Run(() => poller.ReStart()).Wait(5000));
+            poller.Stop();
         }
     }
 }

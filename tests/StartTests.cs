@@ -91,5 +91,11 @@ namespace AlveRio.Tests
             list.AddTail(a);
             Assert.Equal(new[] { b, a }, list.GetList());
         }
+
+        [Fact]
+        public void UrlEncodeEncodesEachKanaAndKanjiRun()
+        {
+            Assert.Equal("%e3%81%82 x %e3%81%82%e3%81%84", UrlMatchTool.UrlEncode("あ x あい"));
+        }
     }
 }

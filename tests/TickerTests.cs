@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using AlveRio.Properties;
+using OAuthAccess;
 using Xunit;
 
 namespace AlveRio.Tests
@@ -87,11 +88,19 @@ namespace AlveRio.Tests
             standIn.WaitForLog("/2/user.json", "[alice] open");
             Post("bob", "bob at the ticker");
 
-            Control item = WaitForItem(Find<TimelineTickerPanel>(ticker, "timelineTickerPanel"), "bob at the ticker");
+            TimelineTickerPanel panel = Find<TimelineTickerPanel>(ticker, "timelineTickerPanel");
+            Control item = WaitForItem(panel, "bob at the ticker");
             Assert.Equal("bob", Find<Label>(item, "accountLabel").Text);
             Assert.Equal("Follow", Find<Label>(ticker, "timelineModeLabel").Text);
             int x = item.Left;
             ServiceStandIn.PumpUntil(() => item.Left < x);
+
+            // A status posted with its coordinates, which come as objects.
+            new OAuthRequest(Twitter.REALM, "http://api.twitter.com/1/statuses/update.json", HttpMethodType.Post, Twitter.Consumer, AccessTokenManager.GetSelectedAccessToken(), null, new[]
+            {
+                new Parameter { Key = "status", Value = "bob at a place" }, new Parameter { Key = "lat", Value = "35.66" }, new Parameter { Key = "long", Value = "139.7" },
+            }).GetResponse(AlverioMainForm.Proxy);
+            WaitForItem(panel, "bob at a place");
         }
 
         [Fact]
@@ -180,6 +189,14 @@ namespace AlveRio.Tests
 
                 Click(Find<Panel>(item, "statusPanel"));
                 ServiceStandIn.PumpUntil(() => TextOf(item) == MessageResource.TimelineTickerControl_TranslateMark + " [en→ja] ticker-translate good night");
+
+                // A translator serves another request after its first.
+                GoogleTranslate translator = new GoogleTranslate();
+                string translated = null;
+                translator.Translate("ja", "good morning", (ret, text) => translated = text);
+                ServiceStandIn.PumpUntil(() => translated != null);
+                translator.Translate("ja", "good evening", (ret, text) => translated = text);
+                ServiceStandIn.PumpUntil(() => translated == "[en→ja] good evening");
             }
             finally
             {

@@ -130,8 +130,8 @@ namespace AlveRio
 			}
 		}
 		/// <summary>
-		/// Waits in 500 ms steps until the old thread reports Stopped, then starts a new Thread
-		/// object. Settings changed in the meantime, such as Interval or Enable, apply to the new
+		/// Waits in 500 ms steps until the old thread reports Stopped, or at once when it was never
+		/// started, then starts a new Thread object. Settings changed in the meantime, such as Interval or Enable, apply to the new
 		/// run.
 		/// </summary>
 		public bool ReStart()
@@ -140,9 +140,7 @@ namespace AlveRio
 			{
 				this.Stop();
 
-				// If the thread was never started, its state is Unstarted and never becomes
-				// Stopped, so this loop never ends.
-				while (GetState() != ThreadState.Stopped)
+				while (GetState() != ThreadState.Stopped && GetState() != ThreadState.Unstarted)
 				{
 					Thread.Sleep(500);
 				}
@@ -272,20 +270,25 @@ namespace AlveRio
 
 		/// <summary>
 		/// Pages through the friends list starting with cursor -1 and continues while the returned
-		/// cursor is positive. The account is read before and after each page, so a switch in the
-		/// middle of paging is caught.
+		/// cursor is positive. The account is read before paging and after each page, so a switch
+		/// since the last run or in the middle of paging is caught.
 		/// </summary>
 		protected override void DoMainProc()
 		{
 			long cursor = -1;
+			string previousAccount = account;
+
+			//配信対象アカウント取得
+			AccessTokenManager.GetSelectedAccount(out account, out alias);
+			if (previousAccount.Equals(account) == false)
+			{
+				Friends.RemoveAll();
+			}
 
 			do
 			{
 				string currentAccount = "";
 				string currentAlias = "";
-
-				//配信対象アカウント取得
-				AccessTokenManager.GetSelectedAccount(out account, out alias);
 
 				//フレンド取得
 				cursor = tw.GetFriends(cursor, AlverioMainForm.Proxy, GetFriendsCallBack);

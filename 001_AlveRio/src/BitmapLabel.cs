@@ -91,8 +91,8 @@ namespace AlveRio
             }
 
             // Three extra pixels of height leave room for the text, which is drawn 3 pixels down.
-            // A measured size of 120.2 x 14.6 gives a 121 x 18 bitmap.
-            this.bitmap = new Bitmap((int)Math.Ceiling(sizeF.Width), (int)Math.Ceiling(sizeF.Height+3));
+            // A measured size of 120.2 x 14.6 gives a 121 x 18 bitmap; an empty text, 1 pixel wide.
+            this.bitmap = new Bitmap(Math.Max(1, (int)Math.Ceiling(sizeF.Width)), (int)Math.Ceiling(sizeF.Height+3));
 
             SolidBrush brushFore, brushBack;
             brushFore = TimelineTickerForm.GetBrush(AlveRioSkin.TickerStringColor.ToArgb());

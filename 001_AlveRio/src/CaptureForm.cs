@@ -264,10 +264,12 @@ namespace AlveRio
 					this.rectControl.DrawLine = true;
 
 					// Width is the distance from the start point. Dragging left or up moves the
-					// origin: start 100, pointer 60 gives X 60, width 40.
+					// origin: start 100, pointer 60 gives X 60, width 40; back right of the start,
+					// the origin is the start point again.
 					if (e.X > this.startX)
 					{
 						this.rectControl.Width = e.X - this.startX;
+						this.rectControl.Location = new Point(this.startX, this.rectControl.Location.Y);
 					}
 					else
 					{
@@ -278,6 +280,7 @@ namespace AlveRio
 					if (e.Y > this.startY)
 					{
 						this.rectControl.Height = e.Y - this.startY;
+						this.rectControl.Location = new Point(this.rectControl.Location.X, this.startY);
 					}
 					else
 					{
@@ -319,9 +322,10 @@ namespace AlveRio
 			this.rectControl = new CaptureRectControl();
 			this.rectControl.Width = 0;
 			this.rectControl.Height = 0;
-			// The rectangle covers part of the form, so its mouse events go to the same handlers.
-			this.rectControl.MouseDown += new MouseEventHandler(this.CaptureForm_MouseDown);
-			this.rectControl.MouseMove += new MouseEventHandler(this.CaptureForm_MouseMove);
+			// The rectangle covers part of the form, so its mouse events go to the same handlers,
+			// in the form's coordinates.
+			this.rectControl.MouseDown += delegate(object sender, MouseEventArgs e) { this.CaptureForm_MouseDown(sender, this.ToFormCoordinates(e)); };
+			this.rectControl.MouseMove += delegate(object sender, MouseEventArgs e) { this.CaptureForm_MouseMove(sender, this.ToFormCoordinates(e)); };
 			this.rectControl.MouseUp += new MouseEventHandler(this.CaptureForm_MouseUp);
 			this.rectControl.Move += new EventHandler(this.RectControl_Move);
 			this.rectControl.Resize += new EventHandler(this.RectControl_Resize);
@@ -333,6 +337,11 @@ namespace AlveRio
 			this.f2.ControlLocation = new Point(this.rectControl.Location.X + this.rectControl.Width - this.f2.ControlSize.Width,
 															this.rectControl.Location.Y + this.rectControl.Height + CaptureRectControl.LINE_WIDTH);
 			this.f2.MessageVisible = false;
+		}
+
+		private MouseEventArgs ToFormCoordinates(MouseEventArgs e)
+		{
+			return new MouseEventArgs(e.Button, e.Clicks, e.X + this.rectControl.Left, e.Y + this.rectControl.Top, e.Delta);
 		}
 
 		private void RectControl_Resize(object sender, EventArgs e)

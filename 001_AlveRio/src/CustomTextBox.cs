@@ -106,7 +106,8 @@ namespace AlveRio
                 return base.ProcessCmdKey(ref msg, keyData);
             }
 
-            if (ImeContext.GetImeMode(this.Handle).Equals(ImeMode.On))
+            // Keys go straight to the box only while the input method is composing.
+            if (imeInput && ImeContext.GetImeMode(this.Handle).Equals(ImeMode.On))
             {
                 return base.ProcessCmdKey(ref msg, keyData);
             }

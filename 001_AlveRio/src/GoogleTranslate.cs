@@ -56,7 +56,14 @@ namespace AlveRio
                 + "&hl=" + defaultLanguage
                 + "&key=" + AJAX_SEARCH_API_KEY;
             // The handler attaches to this WebClient only; the handler disposes it and the
-            // translate step uses a fresh client, so handlers never stack.
+            // translate step uses a fresh client, so handlers never stack. A request after an
+            // earlier one has ended gets a fresh client too.
+            if (webclient == null)
+            {
+                webclient = new WebClient();
+                if (AlverioMainForm.Proxy != null)
+                    webclient.Proxy = AlverioMainForm.Proxy;
+            }
             webclient.OpenReadCompleted += new OpenReadCompletedEventHandler(Webclient_OpenReadCompleted);
             webclient.OpenReadAsync(new Uri(url));
         }

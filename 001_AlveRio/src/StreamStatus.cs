@@ -4,11 +4,12 @@ namespace AlveRio
 {
     /// <summary>
     /// Maps one status object from the JSON stream; property names match the JSON keys exactly.
+    /// coordinates, geo and place are JSON objects when set, and are kept as they come.
     /// </summary>
     public class StreamStatus
     {
         [JsonProperty]
-        public string coordinates { get; set; }
+        public object coordinates { get; set; }
         /// <summary>
         /// Flags and counts such as truncated and retweet_count are kept as strings rather than
         /// being converted to numbers or booleans.
@@ -26,7 +27,7 @@ namespace AlveRio
         [JsonProperty]
         public string retweet_count { get; set; }
         [JsonProperty]
-        public string geo { get; set; }
+        public object geo { get; set; }
         [JsonProperty]
         public string retweeted { get; set; }
         [JsonProperty]
@@ -38,7 +39,7 @@ namespace AlveRio
         [JsonProperty]
         public string in_reply_to_screen_name { get; set; }
         [JsonProperty]
-        public string place { get; set; }
+        public object place { get; set; }
         [JsonProperty]
         public string in_reply_to_status_id { get; set; }
         /// <summary>

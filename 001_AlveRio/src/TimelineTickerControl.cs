@@ -226,7 +226,10 @@ namespace AlveRio
                 // e.Result throws if the download failed or was cancelled by Clear. The bare catch
                 // below swallows that.
                 using (stream = e.Result) {
-                    bmp = new Bitmap(stream);
+                    // A copy, as a bitmap read from a stream needs that stream while it lives.
+                    using (Bitmap downloaded = new Bitmap(stream)) {
+                        bmp = new Bitmap(downloaded);
+                    }
                     stream.Close();
                     stream = null;
 
@@ -265,7 +268,10 @@ namespace AlveRio
             Bitmap bmp = null;
             try {
                 using (stream = e.Result) {
-                    bmp = new Bitmap(stream);
+                    // A copy, as a bitmap read from a stream needs that stream while it lives.
+                    using (Bitmap downloaded = new Bitmap(stream)) {
+                        bmp = new Bitmap(downloaded);
+                    }
                     stream.Close();
                     stream = null;
 

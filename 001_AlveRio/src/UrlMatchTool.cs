@@ -36,11 +36,11 @@ namespace AlveRio
             Regex r = new Regex(@"[\p{IsHiragana}\p{IsKatakana}\p{IsCJKUnifiedIdeographs}]+");
             MatchCollection mc = r.Matches(text);
 
-            for (int index = 0; index < mc.Count; index++)
+            for (int index = mc.Count - 1; index >= 0; index--)
             {
-                // Each run of kana or kanji is replaced everywhere it appears, so a repeated run
-                // is encoded in one pass and later matches of it find nothing left to replace.
-                ret = ret.Replace(mc[index].Value, HttpUtility.UrlEncode(mc[index].Value));
+                // Each run of kana or kanji is replaced where it was found, the last first, so the
+                // positions of the earlier runs still hold.
+                ret = ret.Remove(mc[index].Index, mc[index].Length).Insert(mc[index].Index, HttpUtility.UrlEncode(mc[index].Value));
             }
 
             return ret;

@@ -19,7 +19,7 @@ namespace ServiceStandIn
     }
     class Token { public string Key = "", Secret = ""; public bool Access; public User? User; public string? Verifier; }
     class Media { public long Id; public string Ext = ""; public byte[] Data = []; }
-    class Status { public long Id; public DateTime At; public string Text = ""; public User User = null!; public Status? ReplyTo; public Media? Media; }
+    class Status { public long Id; public DateTime At; public string Text = ""; public User User = null!; public Status? ReplyTo; public Media? Media; public double[]? LatLong; }
     class Dm { public long Id; public DateTime At; public string Text = ""; public User From = null!, To = null!; }
 
     /// <summary>The result of an OAuth check: whether the signature holds, the token used, the oauth_* header values.</summary>
@@ -269,7 +269,7 @@ namespace ServiceStandIn
                 ["in_reply_to_status_id"] = s.ReplyTo?.Id, ["in_reply_to_status_id_str"] = s.ReplyTo?.Id.ToString(),
                 ["in_reply_to_user_id"] = s.ReplyTo?.User.Id, ["in_reply_to_user_id_str"] = s.ReplyTo?.User.Id.ToString(),
                 ["in_reply_to_screen_name"] = s.ReplyTo?.User.Name,
-                ["user"] = UserJson(s.User, viewer), ["geo"] = null, ["coordinates"] = null, ["place"] = null,
+                ["user"] = UserJson(s.User, viewer), ["geo"] = Point(s.LatLong), ["coordinates"] = Point(s.LatLong?.Reverse().ToArray()), ["place"] = null,
                 ["retweet_count"] = 0, ["favorited"] = false, ["retweeted"] = false,
             };
             if (s.Media is { } m)
@@ -284,6 +284,9 @@ namespace ServiceStandIn
             return o;
         }
 
+        /// <summary>A GeoJSON point: geo gives latitude first, coordinates longitude first.</summary>
+        static JsonObject? Point(double[]? p) => p == null ? null : new() { ["type"] = "Point", ["coordinates"] = new JsonArray(p[0], p[1]) };
+
         static JsonObject DmJson(Dm d, User viewer) => new()
         {
             ["id"] = d.Id, ["id_str"] = d.Id.ToString(), ["text"] = d.Text, ["created_at"] = Date(d.At),
@@ -297,12 +300,12 @@ namespace ServiceStandIn
         static int Length(string s) => s.EnumerateRunes().Count();
 
         /// <summary>Stores a new status (reply fields from the status replied to, when it exists).</summary>
-        static JsonObject Post(User me, string text, string? replyTo, Media? media)
+        static JsonObject Post(User me, string text, string? replyTo, Media? media, double[]? latLong = null)
         {
             lock (Gate)
             {
                 var to = long.TryParse(replyTo, out var rid) ? Statuses.Find(s => s.Id == rid) : null;
-                var s = new Status { Id = ++nextId, At = DateTime.UtcNow, Text = text, User = me, ReplyTo = to, Media = media };
+                var s = new Status { Id = ++nextId, At = DateTime.UtcNow, Text = text, User = me, ReplyTo = to, Media = media, LatLong = latLong };
                 if (media != null) { media.Id = ++nextId; Medias[media.Id] = media; s.Text += $" http://pic.twitter.com/{media.Id}"; }
                 Statuses.Add(s);
                 me.Statuses++;
@@ -316,7 +319,8 @@ namespace ServiceStandIn
             var f = c.Request.HasFormContentType ? c.Request.Form : null;
             string text = f?["status"].ToString() ?? "";
             if (text.Length == 0 || Length(text) > 140) return Http.Error(c, 403, "Status is over 140 characters.");
-            var json = Post(me, text, f!["in_reply_to_status_id"], null);
+            var json = Post(me, text, f!["in_reply_to_status_id"], null,
+                double.TryParse(f["lat"], CultureInfo.InvariantCulture, out var lat) && double.TryParse(f["long"], CultureInfo.InvariantCulture, out var lon) ? [lat, lon] : null);
             Http.Note(c, null, "status=" + Http.Quote(json["text"]!.ToString()));
             return Http.Json(c, json);
         }
