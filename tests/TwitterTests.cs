@@ -155,6 +155,17 @@ namespace AlveRio.Tests
         }
 
         [Fact]
+        public void ParametersAreSignedInOrdinalOrder()
+        {
+            Authorize("alice", "alicepw");
+            // Ordinal order puts "Trim" before "count" and the oauth_ parameters; a culture's, after.
+            OAuthResponse response = new OAuthRequest(Twitter.REALM, "http://api.twitter.com/1/statuses/mentions.json", HttpMethodType.Get, Twitter.Consumer,
+                AccessTokenManager.GetSelectedAccessToken(), null, new[] { new Parameter { Key = "count", Value = "5" }, new Parameter { Key = "Trim", Value = "1" } })
+                .GetResponse(AlverioMainForm.Proxy);
+            Assert.True(response.IsSuccess);
+        }
+
+        [Fact]
         public void OAuthPercentEncodeKeepsOnlyTheUnreservedCharacters()
         {
             Assert.Equal("AZaz09-._~", "AZaz09-._~".OAuthPercentEncode());

@@ -62,7 +62,7 @@ namespace OAuthAccess
             }
 
             ah.Append(string.Join(",", (from p in oAuthParameters
-                                        select p.Key + "=\"" + p.Value + "\"").ToArray()));
+                                        select p.Key + "=\"" + p.Value.OAuthPercentEncode() + "\"").ToArray()));
             ah.Append(",oauth_signature=\"" + GenerateSignature(consumer, token, type, url, oAuthParameters, args) + "\"");
 
             return ah.ToString();
@@ -98,9 +98,9 @@ namespace OAuthAccess
             // all parameters
             var allParameters = oAuthParameters.Union(parameters);
 
-            // Sorting by key, then by value, gives both sides the same order. Only values are
-            // encoded here, not keys.
-            var pairs = (from item in allParameters.OrderBy(p => p.Key).ThenBy(p => p.Value)
+            // Sorting by key, then by value, in ordinal order as OAuth requires, gives both sides the
+            // same order whatever the culture. Only values are encoded here, not keys.
+            var pairs = (from item in allParameters.OrderBy(p => p.Key, StringComparer.Ordinal).ThenBy(p => p.Value, StringComparer.Ordinal)
                      select item.Key + "=" + item.Value.OAuthPercentEncode()).ToArray();
 
             var str = string.Join("&", pairs);
