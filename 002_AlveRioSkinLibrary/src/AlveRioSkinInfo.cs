@@ -1149,9 +1149,12 @@ namespace AlveRioSkinLibrary
                         {
                             using (System.IO.MemoryStream mm = new System.IO.MemoryStream(ima))
                             {
-                                System.Drawing.Bitmap bm = new System.Drawing.Bitmap(mm);
-
-                                pi.SetValue(this, bm, null);
+                                // A copy, as a bitmap read from a stream needs that stream while it
+                                // lives.
+                                using (System.Drawing.Bitmap read = new System.Drawing.Bitmap(mm))
+                                {
+                                    pi.SetValue(this, new System.Drawing.Bitmap(read), null);
+                                }
 
                                 mm.Close();
                             }
@@ -1320,7 +1323,10 @@ namespace AlveRioSkinLibrary
                             {
                                 using (System.IO.MemoryStream imMM = new System.IO.MemoryStream())
                                 {
-                                    (new System.Drawing.Bitmap((System.Drawing.Image)value)).Save(imMM, System.Drawing.Imaging.ImageFormat.Png);
+                                    using (System.Drawing.Bitmap copy = new System.Drawing.Bitmap((System.Drawing.Image)value))
+                                    {
+                                        copy.Save(imMM, System.Drawing.Imaging.ImageFormat.Png);
+                                    }
 
                                     imMM.Close();
 
