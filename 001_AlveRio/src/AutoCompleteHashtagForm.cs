@@ -75,7 +75,7 @@ namespace AlveRio
             this.parent = parent;
             selected = false;
             this.flowLayoutPanel.Controls.Clear();
-            this.Location = this.parent.AutoCompleteLocation;
+            this.Location = this.parent.AutoCompleteHashtagLocation;
             foreach (String h in list)
             {
                 HashtagControl f = new HashtagControl(h);

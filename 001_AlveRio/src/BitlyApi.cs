@@ -20,8 +20,7 @@ namespace AlveRio
         /// </summary>
         public int Timeout { get { return timeout; } set { timeout = value; } }
         /// <summary>
-        /// Only ReadWriteTimeout uses this value; the connect wait of each request stays at its
-        /// default.
+        /// Both the wait for a response and each read or write use this value.
         /// </summary>
         private int timeout = 20000;
 
@@ -56,6 +55,7 @@ namespace AlveRio
             try
             {
                 request = (HttpWebRequest)WebRequest.Create(url);
+                request.Timeout = timeout;
                 request.ReadWriteTimeout = timeout;
                 // Set proxy
                 if (proxy != null)
@@ -124,6 +124,7 @@ namespace AlveRio
             try
             {
                 request = (HttpWebRequest)WebRequest.Create(url);
+                request.Timeout = timeout;
                 request.ReadWriteTimeout = timeout;
                 // Set proxy
                 if (proxy != null)

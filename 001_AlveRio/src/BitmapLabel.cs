@@ -208,7 +208,7 @@ namespace AlveRio
                     }
                     else
                     {
-                        r2 = this.left + bitmap.Width;
+                        r2 = bitmap.Width;
                     }
 
                     if (this.left + bitmap.Width > this.Width)

@@ -74,6 +74,10 @@ namespace AlveRio
                 // IntPtr.Zero applies the option to the whole process instead of one internet
                 // handle.
                 returnValue = InternetSetOption(IntPtr.Zero, INTERNET_OPTION_PROXY, intptrStruct, Marshal.SizeOf(struct_IPInfo));
+                // The option is copied by the call, so the memory is freed after it.
+                Marshal.FreeCoTaskMem(intptrStruct);
+                Marshal.FreeHGlobal(struct_IPInfo.proxy);
+                Marshal.FreeHGlobal(struct_IPInfo.proxyBypass);
             }
 
             // A null proxy changes nothing and reports success.

@@ -402,6 +402,7 @@ namespace AlveRio
 			{
 				this.Cursor = Cursors.Default;
 				this.Controls.Remove(this.rectControl);
+				this.rectControl.Dispose();
 				this.rectControl = null;
 				this.startX = 0;
 				this.startY = 0;

@@ -35,6 +35,7 @@ namespace AlveRio
 			// The one-pixel offset and the width reduction keep the two-pixel dashes inside the
 			// client area.
 			g.DrawRectangle(pen, 0 + pen.Width - 1, 0 + pen.Width - 1, this.Width - pen.Width, this.Height - pen.Width);
+			pen.Dispose();
 		}
 	}
 }

@@ -87,9 +87,9 @@ namespace AlveRio
 		{
 			int num = 0;
             this.cosoCommSetting.UseVidalia = this.vidaliaRadioButton.Checked;
-            // If the text doesn't parse, the stored port is kept, but the relay choice is still
-            // saved.
-            if (int.TryParse(this.localProxyPortTextBox.Text, out num))
+            // If the text doesn't parse as a port number, the stored port is kept, but the relay
+            // choice is still saved.
+            if (int.TryParse(this.localProxyPortTextBox.Text, out num) && num > 0 && num <= System.Net.IPEndPoint.MaxPort)
             {
                 this.cosoCommSetting.LocalProxyPort = num;
             }

@@ -1686,6 +1686,12 @@ namespace AlveRio
         /// </summary>
         private void SetDefaultColor()
         {
+            // Each branch below sets a new background, a copy of the skin's, so the old one goes.
+            if (BackgroundImage != null)
+            {
+                BackgroundImage.Dispose();
+            }
+
             if (this.hakkiri == false)
             {
                 Opacity = AlveRioSkin.ActiveOpacity;
@@ -2083,6 +2089,7 @@ namespace AlveRio
                     rectangle.Inflate(1, 1);
 
                     e.Graphics.DrawRectangle(pen, rectangle);
+                    pen.Dispose();
                 }
             }
 
@@ -2105,6 +2112,8 @@ namespace AlveRio
 
                 // 四角形の描画
                 e.Graphics.DrawRectangle(pen, rectangle);
+                pen.Dispose();
+                solidBrush.Dispose();
             }
         }
         #endregion
@@ -2363,12 +2372,16 @@ namespace AlveRio
                 if (bmp.Size.Height > thumbnailPictureBox.Size.Height)
                 {
                     float magnification = (float)thumbnailPictureBox.Size.Height / (float)bmp.Size.Height;
-                    bmp = new Bitmap(bmp, new Size((int)(bmp.Size.Width * magnification), (int)(bmp.Size.Height * magnification)));
+                    Bitmap thumbnail = new Bitmap(bmp, new Size((int)(bmp.Size.Width * magnification), (int)(bmp.Size.Height * magnification)));
+                    bmp.Dispose();
+                    bmp = thumbnail;
                 }
                 if (bmp.Size.Width > thumbnailPictureBox.Size.Width)
                 {
                     float magnification = (float)thumbnailPictureBox.Size.Width / (float)bmp.Size.Width;
-                    bmp = new Bitmap(bmp, new Size((int)(bmp.Size.Width * magnification), (int)(bmp.Size.Height * magnification)));
+                    Bitmap thumbnail = new Bitmap(bmp, new Size((int)(bmp.Size.Width * magnification), (int)(bmp.Size.Height * magnification)));
+                    bmp.Dispose();
+                    bmp = thumbnail;
                 }
 
                 this.thumbnailPictureBox.Image = bmp;
@@ -2480,16 +2493,20 @@ namespace AlveRio
                 if (originalBitmap.Size.Height > EditForm.STD_BITMAP_HEIGHT)
                 {
                     float magnification = (float)EditForm.STD_BITMAP_HEIGHT / (float)originalBitmap.Size.Height;
-                    originalBitmap = new Bitmap(originalBitmap,
+                    Bitmap reduced = new Bitmap(originalBitmap,
                         new Size((int)(originalBitmap.Size.Width * magnification),
                         (int)(originalBitmap.Size.Height * magnification)));
+                    originalBitmap.Dispose();
+                    originalBitmap = reduced;
                 }
                 if (originalBitmap.Size.Width > EditForm.STD_BITMAP_WIDTH)
                 {
                     float magnification = (float)EditForm.STD_BITMAP_WIDTH / (float)originalBitmap.Size.Width;
-                    originalBitmap = new Bitmap(originalBitmap,
+                    Bitmap reduced = new Bitmap(originalBitmap,
                         new Size((int)(originalBitmap.Size.Width * magnification),
                         (int)(originalBitmap.Size.Height * magnification)));
+                    originalBitmap.Dispose();
+                    originalBitmap = reduced;
                 }
 
                 this.pictureReduced = true;

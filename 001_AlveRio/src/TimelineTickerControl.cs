@@ -467,6 +467,10 @@ namespace AlveRio
             if (!newPictureBox.IsDisposed) {
                 newPictureBox.Dispose();
             }
+            if (this.BackgroundImage != null) {
+                this.BackgroundImage.Dispose();
+                this.BackgroundImage = null;
+            }
             if (!accountLabel.IsDisposed) {
                 accountLabel.Dispose();
             }
