@@ -131,8 +131,8 @@ namespace AlveRio
 		}
 		/// <summary>
 		/// Waits in 500 ms steps until the old thread reports Stopped, or at once when it was never
-		/// started, then starts a new Thread object. Settings changed in the meantime, such as Interval or Enable, apply to the new
-		/// run.
+		/// started, then starts a new Thread object. Settings changed in the meantime, such as
+		/// Interval or Enable, apply to the new run.
 		/// </summary>
 		public bool ReStart()
 		{
