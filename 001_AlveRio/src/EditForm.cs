@@ -903,16 +903,16 @@ namespace AlveRio
         /// </summary>
         public void SetText(string text)
         {
-            string trimmedText;
+            string newText;
             if (UrlMatchTool.IsMatchUrl_WordEnd(text))
             {
-                trimmedText = text + " ";
+                newText = text + " ";
             }
             else
             {
-                trimmedText = text;
+                newText = text;
             }
-            this.editTextBox.Text = trimmedText;
+            this.editTextBox.Text = newText;
             this.editTextBox.Select(0, 0);
         }
 

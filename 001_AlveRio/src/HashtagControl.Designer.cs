@@ -39,9 +39,9 @@ namespace AlveRio
             this.Margin = new System.Windows.Forms.Padding(0);
             this.Name = "HashtagControl";
             this.Size = new System.Drawing.Size(180, 33);
-            this.Load += new System.EventHandler(this.FriendControl_Load);
-            this.Leave += new System.EventHandler(this.FriendControl_Leave);
-            this.Enter += new System.EventHandler(this.FriendControl_Enter);
+            this.Load += new System.EventHandler(this.HashtagControl_Load);
+            this.Leave += new System.EventHandler(this.HashtagControl_Leave);
+            this.Enter += new System.EventHandler(this.HashtagControl_Enter);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -7,7 +7,7 @@ namespace AlveRio
     public partial class HashtagControl : UserControl
     {
         /// <summary>
-        /// Copied from the edit form; picks the highlight colour used in FriendControl_Enter.
+        /// Copied from the edit form; picks the highlight colour used in HashtagControl_Enter.
         /// </summary>
         private bool mension;
         private String hashtag;
@@ -44,7 +44,7 @@ namespace AlveRio
             hashtagLabel.Text = "#" + hashtag;
         }
 
-        private void FriendControl_Enter(object sender, EventArgs e)
+        private void HashtagControl_Enter(object sender, EventArgs e)
         {
             if (mension)
             {
@@ -56,12 +56,12 @@ namespace AlveRio
             }
         }
 
-        private void FriendControl_Leave(object sender, EventArgs e)
+        private void HashtagControl_Leave(object sender, EventArgs e)
         {
             this.BackColor = Color.Transparent;
         }
 
-        private void FriendControl_Load(object sender, EventArgs e)
+        private void HashtagControl_Load(object sender, EventArgs e)
         {
 
         }

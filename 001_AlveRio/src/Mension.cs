@@ -115,7 +115,7 @@ namespace AlveRio
         /// <summary>
         /// The hidden form, kept so showing again can restore its draft text and position.
         /// </summary>
-        protected EditForm prevFrom;
+        protected EditForm prevEditForm;
 
         protected bool mension;
         protected bool directMessage;
@@ -167,7 +167,7 @@ namespace AlveRio
 				screenName = (string)obj["user"]["screen_name"];
 
                 hidden = false;
-                prevFrom = null;
+                prevEditForm = null;
 
                 mension = true;
                 directMessage = false;
@@ -193,18 +193,18 @@ namespace AlveRio
             // Needs a non-null id; the parameterless constructors leave id null, and this throws.
             if (closed == false && id.Length > 0)
             {
-                form = new EditForm(screenName + " " + date.ToString(), mension, directMessage, prevFrom);
+                form = new EditForm(screenName + " " + date.ToString(), mension, directMessage, prevEditForm);
                 form.OriginalText = text;
                 form.OriginalFrom = screenName;
-                if (prevFrom == null)
+                if (prevEditForm == null)
                 {
                     form.SetAddressText(screenName);
                     form.SetText(text);
                 }
                 else
                 {
-                    form.SetText(prevFrom.EditText);
-                    form.Location = new Point(prevFrom.LocationX, prevFrom.LocationY);
+                    form.SetText(prevEditForm.EditText);
+                    form.Location = new Point(prevEditForm.LocationX, prevEditForm.LocationY);
                 }
 
                 form.StatusId = id;
@@ -245,7 +245,7 @@ namespace AlveRio
             {
 				form.Close ();
                 form = null;
-                prevFrom = null;
+                prevEditForm = null;
             }
         }
 
@@ -257,7 +257,7 @@ namespace AlveRio
             {
                 form.FormClosed -= new FormClosedEventHandler(ClosedHandler);
 
-                prevFrom = form;
+                prevEditForm = form;
                 hidden = true;
 
                 form.EditHide();
@@ -276,11 +276,11 @@ namespace AlveRio
         /// </summary>
         public bool IsOld()
         {
-            DateTime today = DateTime.Now;
-            today = today.AddDays(-1);
+            DateTime dayAgo = DateTime.Now;
+            dayAgo = dayAgo.AddDays(-1);
 
             DateTime d = Date;
-            if (d.CompareTo(today) < 0)
+            if (d.CompareTo(dayAgo) < 0)
             {
                 return true;
             }
@@ -329,7 +329,7 @@ namespace AlveRio
 				screenName = (string)obj["sender"]["screen_name"];
 
                 hidden = false;
-                prevFrom = null;
+                prevEditForm = null;
 
                 mension = false;
                 directMessage = true;

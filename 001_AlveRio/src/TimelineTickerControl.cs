@@ -308,7 +308,7 @@ namespace AlveRio
         private string MakeTimeString(string datestr)
         {
             string[] tdate;
-            DateTime nowdt;
+            DateTime createdAt;
             TimeSpan tspan;
             string ret;
 
@@ -320,10 +320,10 @@ namespace AlveRio
             // "hh:mm:ss" at 3 and year at 5. Index 4 is ignored and the time is read as UTC. A
             // month name not in MONTH or a non-numeric field throws rather than returning an empty
             // string.
-            nowdt = new DateTime(Convert.ToInt32(tdate[5]), MONTH[(tdate[1])], Convert.ToInt32(tdate[2])
+            createdAt = new DateTime(Convert.ToInt32(tdate[5]), MONTH[(tdate[1])], Convert.ToInt32(tdate[2])
                                         , Convert.ToInt32(tdate[3].Substring(0, 2)), Convert.ToInt32(tdate[3].Substring(3, 2)), Convert.ToInt32(tdate[3].Substring(6, 2)), DateTimeKind.Utc);
-            nowdt = nowdt.ToLocalTime();
-            tspan = DateTime.Now - nowdt;
+            createdAt = createdAt.ToLocalTime();
+            tspan = DateTime.Now - createdAt;
 
             ret = "";
             if (tspan.Days > 0) {

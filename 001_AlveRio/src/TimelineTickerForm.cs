@@ -619,25 +619,25 @@ namespace AlveRio
                 }
                 else
                 {
-                    string sweetname = "";
+                    string lookupKey = "";
                     // Names starting with zh or pt-PT are looked up whole, because their keys are
                     // longer than two letters. For example "zh-CHT" gives "zh-TW". Any other zh
                     // name such as "zh-CN" has no key and gives "". So does "pt-BR", whose prefix
                     // "pt" is not a key.
                     if (cultureName.StartsWith("zh") || cultureName.StartsWith("pt-PT"))
                     {
-                        sweetname = cultureName;
+                        lookupKey = cultureName;
                     }
                     else
                     {
                         // Every other name is looked up by its first two letters. For example
                         // "fr-CA" gives "fr".
-                        sweetname = cultureName.Substring(0, 2);
+                        lookupKey = cultureName.Substring(0, 2);
                     }
 
-                    if (TimelineTickerForm.googleLanguageDict.ContainsKey(sweetname) == true)
+                    if (TimelineTickerForm.googleLanguageDict.ContainsKey(lookupKey) == true)
                     {
-                        return googleLanguageDict[sweetname];
+                        return googleLanguageDict[lookupKey];
                     }
                     else
                     {
