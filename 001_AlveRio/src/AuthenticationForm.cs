@@ -63,8 +63,7 @@ namespace AlveRio
                     this.accountTextBox.Enabled = false;
                     this.passwordTextBox.Enabled = false;
 
-                    Twitter twitter = new Twitter();
-                    twitter.GetAccessTokenByXAuth(this, this.accountTextBox.Text, this.passwordTextBox.Text,
+                    new Twitter().GetAccessTokenByXAuth(this, this.accountTextBox.Text, this.passwordTextBox.Text,
                         AlverioMainForm.Proxy,
                         new Twitter.GetAccessTokenCallback(this.GetAccessTokenCallback));
                 }

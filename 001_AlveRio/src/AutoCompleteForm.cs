@@ -107,7 +107,7 @@ namespace AlveRio
                     this.flowLayoutPanel.Height
                         = this.flowLayoutPanel.Controls[0].Height * this.flowLayoutPanel.Controls.Count;
                     this.Width
-                        = (int)(this.flowLayoutPanel.Controls[0].Width + SystemInformation.VerticalScrollBarWidth);
+                        = this.flowLayoutPanel.Controls[0].Width + SystemInformation.VerticalScrollBarWidth;
                 }
 
                 this.flowLayoutPanel.Controls[this.selectedIndex].Select();

@@ -270,12 +270,8 @@ namespace AlveRio
                     }
                 }
 
-                int color = 0;
-
-                color = AlveRioSkin.TickerAreaBackColor.ToArgb();
-
                 SolidBrush brush;
-                brush = TimelineTickerForm.GetBrush(color);
+                brush = TimelineTickerForm.GetBrush(AlveRioSkin.TickerAreaBackColor.ToArgb());
 
                 // The strip to the left of the text is filled only while the text starts to the
                 // right of x=0.

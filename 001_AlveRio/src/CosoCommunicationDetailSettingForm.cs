@@ -24,10 +24,9 @@ namespace AlveRio
                 this.Icon = AlveRioSkin.AlveRioIcon;
             }
             this.cosoCommSetting = cosoCommSetting;
-			VidaliaConf vidaliaConf = new VidaliaConf();
-            this.vidaliaRadioButton.Enabled = vidaliaConf.Loaded;
+            this.vidaliaRadioButton.Enabled = new VidaliaConf().Loaded;
             this.vidaliaRadioButton.Checked = this.cosoCommSetting.UseVidalia;
-            this.localProxyRadioButton.Checked = (this.cosoCommSetting.UseVidalia) ? false : true;
+            this.localProxyRadioButton.Checked = !this.cosoCommSetting.UseVidalia;
             this.localProxyPortTextBox.Text = Convert.ToString(this.cosoCommSetting.LocalProxyPort);
             this.localProxyPortTextBox.Enabled = this.localProxyRadioButton.Checked;
             this.prevPort = this.localProxyPortTextBox.Text;

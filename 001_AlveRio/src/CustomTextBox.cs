@@ -487,12 +487,10 @@ namespace AlveRio
                             // keeps the first one's URL until it is hidden.
                             if (urlForm.Visible == false)
                             {
-                                Point parentPoint = this.Parent.Location;
-
                                 // Placed one line height above the word, from the parent's screen
                                 // position, the box's offset and the word's position in the box.
                                 Point popupPoint = new Point(
-                                    parentPoint.X + this.Location.X + headP.X,
+                                    this.Parent.Location.X + this.Location.X + headP.X,
                                     this.Parent.Location.Y + this.Location.Y + headP.Y - (int)Math.Ceiling(this.Font.GetHeight())
                                     );
 

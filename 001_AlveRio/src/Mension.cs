@@ -279,8 +279,7 @@ namespace AlveRio
             DateTime dayAgo = DateTime.Now;
             dayAgo = dayAgo.AddDays(-1);
 
-            DateTime d = Date;
-            if (d.CompareTo(dayAgo) < 0)
+            if (Date.CompareTo(dayAgo) < 0)
             {
                 return true;
             }

@@ -510,7 +510,6 @@ namespace AlveRio
                 } else {
                     translator = null;
                 }
-                GC.KeepAlive(to);
             } else {
                 translator = null;
             }

@@ -161,8 +161,8 @@ namespace AlveRio
             Rectangle workArea = Screen.PrimaryScreen.WorkingArea;
             // Spans the work-area width and sits on its bottom edge. For example, work-area height
             // 1040 and form height 40 give y = 1000.
-            this.Width = (int)(workArea.Width);
-            this.Location = new Point(0, (int)(workArea.Height) - this.Height);
+            this.Width = workArea.Width;
+            this.Location = new Point(0, workArea.Height - this.Height);
 
             // The form builds its own list with MAX_STATUS_NUM and copies the given entries in.
             // The caller's list object is not kept.

@@ -58,10 +58,9 @@ namespace AlveRio
             // never runs or runs later.
             ShortUrlLength = DEF_SHORT_URL_LENGTH;
             ShortUrlLengthHttps = DEF_SHORT_URL_LENGTH_HTTPS;
-            Twitter t = new Twitter();
             // The callback writes the static properties, so counts made before it fires use the
             // defaults set above.
-            t.HelpConfiguration(proxy, delegate(int ret, HelpConfigurationResponse res)
+            new Twitter().HelpConfiguration(proxy, delegate(int ret, HelpConfigurationResponse res)
             {
                 // Twitter API call success.
                 if (ret == 0)

@@ -54,8 +54,7 @@ namespace Otositter {
 		/// whole seconds.
 		/// </summary>
 		private DateTime ChangeDateTime(DateTime dt) {
-			DateTime clone = new DateTime(2000, 1, 1, dt.Hour, dt.Minute, dt.Second);
-			return clone;
+			return new DateTime(2000, 1, 1, dt.Hour, dt.Minute, dt.Second);
 		}
 
 		/// <summary>

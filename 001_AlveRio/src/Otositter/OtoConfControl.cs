@@ -534,8 +534,7 @@ namespace Otositter
 		/// </summary>
 		private DateTime ChangeDateTime(DateTime dt)
 		{
-			DateTime ndt = new DateTime(2000, 1, 1, dt.Hour, dt.Minute, dt.Second);
-			return ndt;
+			return new DateTime(2000, 1, 1, dt.Hour, dt.Minute, dt.Second);
 		}
 
 		protected override void Dispose(bool disposing)
