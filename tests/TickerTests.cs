@@ -122,7 +122,7 @@ namespace AlveRio.Tests
         {
             TimelineTickerForm ticker = Open("bob", 0, "");
             standIn.WaitForLog("/2/user.json", "[bob] open");
-            Settings.Default.TimelineMode = 1;
+            Settings.Default.TimelineMode = TimelineTickerConfigForm.TIMELINEMODE_TRACK;
             Settings.Default.TimelineTrackwords = "ticker-switch";
 
             standIn.WaitForLog("[bob] track=ticker-switch open");

@@ -450,7 +450,7 @@ namespace AlveRio
         /// </summary>
         public bool PreFilterMessage(ref Message m)
         {
-            return m.Msg == 0x0100 && (Keys)(int)m.WParam == Keys.V && Control.ModifierKeys == Keys.Control &&
+            return m.Msg == EditForm.NativeMethods.WM_KEYDOWN && (Keys)(int)m.WParam == Keys.V && Control.ModifierKeys == Keys.Control &&
                 Control.FromHandle(m.HWnd) is CustomTextBox && ReadClipboardText() == null;
         }
 

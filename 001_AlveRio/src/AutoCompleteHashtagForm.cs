@@ -89,7 +89,7 @@ namespace AlveRio
                 // Up to five rows fit exactly; with 33 px rows, three tags make 99 px. With more,
                 // the window stays five rows (165 px, also the designer MaximumSize), the panel
                 // takes the full height and the width adds the scroll bar.
-                if (this.flowLayoutPanel.Controls.Count <= 5)
+                if (this.flowLayoutPanel.Controls.Count <= MAX_COUNT)
                 {
                     this.Height = this.flowLayoutPanel.Controls[0].Height * this.flowLayoutPanel.Controls.Count;
                     this.flowLayoutPanel.Height = this.Height;
@@ -97,7 +97,7 @@ namespace AlveRio
                 }
                 else
                 {
-                    this.Height = this.flowLayoutPanel.Controls[0].Height * 5;
+                    this.Height = this.flowLayoutPanel.Controls[0].Height * MAX_COUNT;
                     this.flowLayoutPanel.Height = (this.flowLayoutPanel.Controls[0].Height * this.flowLayoutPanel.Controls.Count);
                     this.Width = this.flowLayoutPanel.Controls[0].Width + SystemInformation.VerticalScrollBarWidth;
                 }

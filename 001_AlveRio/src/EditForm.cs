@@ -26,8 +26,7 @@ namespace AlveRio
         const int PICTURE_HEIGHT = 243;
         const int PICTURE_LOCATION_Y = 120;
         /// <summary>
-        /// A picture larger than this in either dimension counts as big and can be reduced. 1024
-        /// also serves as the bytes-per-KB divisor in the size labels.
+        /// A picture larger than this in either dimension counts as big and can be reduced.
         /// </summary>
         const int STD_BITMAP_WIDTH = 1024;
         const int STD_BITMAP_HEIGHT = 768;
@@ -1004,9 +1003,8 @@ namespace AlveRio
                 return true;
             }
 
-            // Shift+Enter sends. Keys.Back (0x08) | LButton (0x01) | MButton (0x04) adds up to
-            // 0x0D, which is the Enter key code, so the value is written as this flag combination.
-            if (keyData == (Keys.Shift | Keys.Back | Keys.LButton | Keys.MButton))
+            // Shift+Enter sends.
+            if (keyData == (Keys.Shift | Keys.Enter))
             {
                 if (this.directMessageSend == false)
                 {
@@ -1161,13 +1159,12 @@ namespace AlveRio
                 Settings.Default.UrlFindEnable = !Settings.Default.UrlFindEnable;
                 Settings.Default.Save();
             }
-            else if (keyData == (Keys.Control | Keys.Space | Keys.LButton | Keys.RButton | Keys.MButton))
+            else if (keyData == (Keys.Control | Keys.Right))
             {
                 // キーボードからの右移動
                 if (editTextBoxFocused == true && editTextBox.SelectionLength == 0 && editTextBox.SelectionStart >= editTextBox.Text.Length)
                 {
-                    // Ctrl+Right is written as Control|Space|LButton|RButton|MButton because
-                    // 0x20+0x01+0x02+0x04 = 0x27, the Right key code. The window moves only when
+                    // Ctrl+Right: the window moves only when
                     // the caret is at the end of the text with nothing selected. In every other
                     // case no value is returned here, so the key falls through to
                     // base.ProcessCmdKey and moves the caret as usual. The limit is the primary
@@ -1179,12 +1176,12 @@ namespace AlveRio
                     }
                 }
             }
-            else if (keyData == (Keys.Control | Keys.Space | Keys.LButton | Keys.MButton))
+            else if (keyData == (Keys.Control | Keys.Left))
             {
                 // キーボードからの左移動
                 if (editTextBoxFocused == true && editTextBox.SelectionLength == 0 && editTextBox.SelectionStart <= 0)
                 {
-                    // Ctrl+Left: 0x20+0x01+0x04 = 0x25, the Left key code. The window moves only
+                    // Ctrl+Left: the window moves only
                     // when the caret is at position 0 with no selection, and only while the left
                     // edge stays above 0 after a 50 px step.
                     if (this.Location.X - HMOVE > 0)
@@ -1194,12 +1191,12 @@ namespace AlveRio
                     }
                 }
             }
-            else if (keyData == (Keys.Control | Keys.Space | Keys.RButton | Keys.MButton))
+            else if (keyData == (Keys.Control | Keys.Up))
             {
                 // キーボードからの上移動
                 if (editTextBoxFocused == true && editTextBox.SelectionLength == 0 && editTextBox.SelectionStart <= 0)
                 {
-                    // Ctrl+Up: 0x20+0x02+0x04 = 0x26, the Up key code. The caret must be at
+                    // Ctrl+Up: the caret must be at
                     // position 0. The move is refused when the top would reach 0 or less.
                     if (this.Location.Y - VMOVE > 0)
                     {
@@ -1208,12 +1205,12 @@ namespace AlveRio
                     }
                 }
             }
-            else if (keyData == (Keys.Control | Keys.Space | Keys.Back))
+            else if (keyData == (Keys.Control | Keys.Down))
             {
                 // キーボードからの下移動
                 if (editTextBoxFocused == true && editTextBox.SelectionLength == 0 && editTextBox.SelectionStart >= editTextBox.Text.Length)
                 {
-                    // Ctrl+Down: Space (0x20) | Back (0x08) = 0x28, the Down key code. The caret
+                    // Ctrl+Down: the caret
                     // must be at the end, and the bottom edge plus 50 must stay below the primary
                     // screen height.
                     if (this.Location.Y + this.Height + VMOVE < this.screenRect.Height)
@@ -1324,20 +1321,16 @@ namespace AlveRio
                     return true;
                 }
             }
-            else if (keyData == (Keys.Control | Keys.LButton | Keys.ShiftKey | Keys.Space) || keyData == (Keys.Control | Keys.NumPad1))
+            else if (keyData == (Keys.Control | Keys.D1) || keyData == (Keys.Control | Keys.NumPad1))
             {
                 // 次の編集フォームに移動
                 ((AlverioMainForm)Owner).GotoNextEditForm(this);
-                // Ctrl+1 arrives as Control|LButton|ShiftKey|Space because 0x01+0x10+0x20 = 0x31,
-                // the D1 key code. Ctrl+NumPad1 does the same thing.
                 return true;
             }
-            else if (keyData == (Keys.Control | Keys.ShiftKey | Keys.Space) || keyData == (Keys.Control | Keys.NumPad0))
+            else if (keyData == (Keys.Control | Keys.D0) || keyData == (Keys.Control | Keys.NumPad0))
             {
                 // 前の編集フォームに移動
                 ((AlverioMainForm)Owner).GotoPreviousEditForm(this);
-                // Ctrl+0 arrives as Control|ShiftKey|Space because 0x10+0x20 = 0x30, the D0 key
-                // code. Ctrl+NumPad0 does the same thing.
                 return true;
             }
             else if (keyData == (Keys.Control | Keys.S))
@@ -1374,13 +1367,11 @@ namespace AlveRio
                 }
                 return true;
             }
-            else if (keyData == (Keys.Control | Keys.LButton | Keys.Back))
+            else if (keyData == (Keys.Control | Keys.Tab))
             {
                 // ショートカットキー説明にフォーカスを移動
                 if (shortCutKeyHelperForm != null && shortCutKeyHelperForm.Visible == true)
                 {
-                    // Ctrl+Tab is written as Control|LButton|Back because 0x01+0x08 = 0x09, the
-                    // Tab key code.
                     shortCutKeyHelperForm.Select();
                 }
                 return true;
@@ -2345,9 +2336,8 @@ namespace AlveRio
             if (pictureFilepath != null && pictureFilepath.Length > 0)
             {
                 FileInfo fileInfo = new FileInfo(pictureFilepath);
-                // Bytes are divided by 1024 (the value of STD_BITMAP_WIDTH) and truncated. 15,000
-                // bytes show as 14KB.
-                this.size2Label.Text = Convert.ToString(fileInfo.Length / EditForm.STD_BITMAP_WIDTH) + "KB";
+                // Bytes are divided by 1024 and truncated. 15,000 bytes show as 14KB.
+                this.size2Label.Text = Convert.ToString(fileInfo.Length / 1024) + "KB";
             }
             else
             {
@@ -2357,7 +2347,7 @@ namespace AlveRio
                 filepath = Microsoft.VisualBasic.FileIO.FileSystem.GetTempFileName();
                 originalBitmap.Save(filepath, System.Drawing.Imaging.ImageFormat.Jpeg);
                 FileInfo fileInfo = new FileInfo(filepath);
-                this.size2Label.Text = Convert.ToString(fileInfo.Length / EditForm.STD_BITMAP_WIDTH) + "KB";
+                this.size2Label.Text = Convert.ToString(fileInfo.Length / 1024) + "KB";
 
                 File.Delete(filepath);
             }
@@ -2519,7 +2509,7 @@ namespace AlveRio
                 // right after.
                 originalBitmap.Save(tmpFile, System.Drawing.Imaging.ImageFormat.Jpeg);
                 FileInfo fileInfo = new FileInfo(tmpFile);
-                this.size2Label.Text = Convert.ToString(fileInfo.Length / EditForm.STD_BITMAP_WIDTH) + "KB";
+                this.size2Label.Text = Convert.ToString(fileInfo.Length / 1024) + "KB";
 
                 File.Delete(tmpFile);
 

@@ -29,7 +29,7 @@ namespace AlveRio
 				commandArgTextBox.Enabled = false;
 			}
 			// Only 0 means follow; any other stored value shows track mode.
-			if (Properties.Settings.Default.TimelineMode == 0) {
+			if (Properties.Settings.Default.TimelineMode == TIMELINEMODE_FOLLOW) {
 				followRadioButton.Checked = true;
 				trackRadioButton.Checked = false;
 				trackwordTextBox.Enabled = false;
@@ -78,12 +78,12 @@ namespace AlveRio
 			}
 			// TimelineMode is only ever written as 0 or 1.
 			if (followRadioButton.Checked) {
-				if (Properties.Settings.Default.TimelineMode != 0) {
-					Properties.Settings.Default.TimelineMode = 0;
+				if (Properties.Settings.Default.TimelineMode != TIMELINEMODE_FOLLOW) {
+					Properties.Settings.Default.TimelineMode = TIMELINEMODE_FOLLOW;
 				}
 			} else {
-				if (Properties.Settings.Default.TimelineMode != 1) {
-					Properties.Settings.Default.TimelineMode = 1;
+				if (Properties.Settings.Default.TimelineMode != TIMELINEMODE_TRACK) {
+					Properties.Settings.Default.TimelineMode = TIMELINEMODE_TRACK;
 				}
 			}
 			if (topMostCheckBox.Checked != Properties.Settings.Default.TimelineFormTopMost) {

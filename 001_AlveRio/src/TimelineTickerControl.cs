@@ -519,7 +519,7 @@ namespace AlveRio
         
         private void TranslateCallback(int ret, string translatedText) {
             // Zero means success. Any other code leaves the original text in place.
-            if (ret == 0) {
+            if (ret == GoogleTranslate.ERR_SUCCESS) {
                 this.Invoke(new TranslateInvoker(() => {
                     // Replaces the scrolling text, prefixed with a mark so translated text is
                     // recognisable.

@@ -249,7 +249,7 @@ namespace AlveRio
         /// </summary>
         public void UpdateTimelineModeLabel()
         {
-            if (Properties.Settings.Default.TimelineMode == 0)
+            if (Properties.Settings.Default.TimelineMode == TimelineTickerConfigForm.TIMELINEMODE_FOLLOW)
             {
                 this.timelineModeLabel.Text = "Follow";
             }

@@ -260,7 +260,7 @@ namespace AlveRio
                     url = (string)JObject.Parse(response.ResponseText)["url"];
                     return 0;
                 }
-                return response.StatusCode == (HttpStatusCode)413 ? 9 : 5;
+                return response.StatusCode == HttpStatusCode.RequestEntityTooLarge ? 9 : 5;
             }
             catch (Exception)
             {
@@ -313,7 +313,7 @@ namespace AlveRio
         {
             if (response == null || !response.IsSuccess)
             {
-                return response != null && response.StatusCode == (HttpStatusCode)413 ? 9 : 1;
+                return response != null && response.StatusCode == HttpStatusCode.RequestEntityTooLarge ? 9 : 1;
             }
             return 0;
         }
