@@ -881,10 +881,8 @@ namespace AlveRioSkinLibrary
         {
             // Every public Image and Icon property is disposed and set to null. File paths and all
             // other values stay as they are.
-            System.Type myType = typeof(AlveRioSkinInfo);
-
             //リフレクションによりプロパティを取得
-            System.Reflection.PropertyInfo[] properties = myType.GetProperties();
+            System.Reflection.PropertyInfo[] properties = typeof(AlveRioSkinInfo).GetProperties();
 
             object value;
 
@@ -1086,13 +1084,11 @@ namespace AlveRioSkinLibrary
 
             try
             {
-                System.Type myType = typeof(AlveRioSkinInfo);
-
                 // GetProperty matches public properties by exact, case-sensitive name. Unknown
                 // names are skipped, so files with extra or renamed keys still load.
-                System.Reflection.PropertyInfo pi = myType.GetProperty(np[0]);
+                System.Reflection.PropertyInfo pi = typeof(AlveRioSkinInfo).GetProperty(np[0]);
 
-                if (!(pi != null))
+                if (pi == null)
                 {
                     return;
                 }
@@ -1181,9 +1177,7 @@ namespace AlveRioSkinLibrary
                         {
                             using (System.IO.MemoryStream mm = new System.IO.MemoryStream(ima))
                             {
-                                System.Drawing.Icon ic = new System.Drawing.Icon(mm);
-
-                                pi.SetValue(this, ic, null);
+                                pi.SetValue(this, new System.Drawing.Icon(mm), null);
 
                                 mm.Close();
                             }
@@ -1274,10 +1268,8 @@ namespace AlveRioSkinLibrary
         {
             System.IO.MemoryStream memSkin = null;
 
-            System.Type myType = typeof(AlveRioSkinInfo);
-
             //リフレクションによりプロパティを取得
-            System.Reflection.PropertyInfo[] properties = myType.GetProperties();
+            System.Reflection.PropertyInfo[] properties = typeof(AlveRioSkinInfo).GetProperties();
 
             // The property text goes to a temp file first and is then compressed from there. The
             // finally block below deletes the temp file whether or not saving succeeds.
@@ -1740,10 +1732,8 @@ namespace AlveRioSkinLibrary
         {
             bool ret = false;
 
-            System.Type myType = typeof(AlveRioSkinInfo);
-
             //リフレクションによりプロパティを取得
-            System.Reflection.PropertyInfo[] properties = myType.GetProperties();
+            System.Reflection.PropertyInfo[] properties = typeof(AlveRioSkinInfo).GetProperties();
 
             try
             {
