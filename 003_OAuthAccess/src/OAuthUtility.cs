@@ -15,8 +15,7 @@ namespace OAuthAccess
         /// </summary>
         static string GetTimeStamp()
         {
-            var ts = Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds).ToString();
-            return ts;
+            return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds).ToString();
         }
 
         /// <summary>
@@ -24,8 +23,7 @@ namespace OAuthAccess
         /// </summary>
         static string GetNonce()
         {
-            var nonce = Guid.NewGuid().ToString();
-            return nonce;
+            return Guid.NewGuid().ToString();
         }
 
         /// <summary>
@@ -113,8 +111,7 @@ namespace OAuthAccess
             using (HMACSHA1 hmacsha1 = new HMACSHA1())
             {
                 hmacsha1.Key = System.Text.Encoding.ASCII.GetBytes(key);
-                var dataBuffer = System.Text.Encoding.ASCII.GetBytes(signatureBase);
-                hashBytes = hmacsha1.ComputeHash(dataBuffer);
+                hashBytes = hmacsha1.ComputeHash(System.Text.Encoding.ASCII.GetBytes(signatureBase));
             }
 
             // The Base64 text may contain '+', '/' or '=', so it is percent-encoded before going
