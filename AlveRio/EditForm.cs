@@ -1164,11 +1164,10 @@ namespace AlveRio
                 // キーボードからの右移動
                 if (editTextBoxFocused == true && editTextBox.SelectionLength == 0 && editTextBox.SelectionStart >= editTextBox.Text.Length)
                 {
-                    // Ctrl+Right: the window moves only when
-                    // the caret is at the end of the text with nothing selected. In every other
-                    // case no value is returned here, so the key falls through to
-                    // base.ProcessCmdKey and moves the caret as usual. The limit is the primary
-                    // screen width captured in the constructor.
+                    // Ctrl+Right: the window moves only when the caret is at the end of the text
+                    // with nothing selected. In every other case no value is returned here, so the
+                    // key falls through to base.ProcessCmdKey and moves the caret as usual. The
+                    // limit is the primary screen width captured in the constructor.
                     if (this.Location.X + this.Width + HMOVE < this.screenRect.Width)
                     {
                         this.Location = new Point(this.Location.X + HMOVE, this.Location.Y);
@@ -1181,9 +1180,8 @@ namespace AlveRio
                 // キーボードからの左移動
                 if (editTextBoxFocused == true && editTextBox.SelectionLength == 0 && editTextBox.SelectionStart <= 0)
                 {
-                    // Ctrl+Left: the window moves only
-                    // when the caret is at position 0 with no selection, and only while the left
-                    // edge stays above 0 after a 50 px step.
+                    // Ctrl+Left: the window moves only when the caret is at position 0 with no
+                    // selection, and only while the left edge stays above 0 after a 50 px step.
                     if (this.Location.X - HMOVE > 0)
                     {
                         this.Location = new Point(this.Location.X - HMOVE, this.Location.Y);
@@ -1196,8 +1194,8 @@ namespace AlveRio
                 // キーボードからの上移動
                 if (editTextBoxFocused == true && editTextBox.SelectionLength == 0 && editTextBox.SelectionStart <= 0)
                 {
-                    // Ctrl+Up: the caret must be at
-                    // position 0. The move is refused when the top would reach 0 or less.
+                    // Ctrl+Up: the caret must be at position 0. The move is refused when the top
+                    // would reach 0 or less.
                     if (this.Location.Y - VMOVE > 0)
                     {
                         this.Location = new Point(this.Location.X, this.Location.Y - VMOVE);
@@ -1210,9 +1208,8 @@ namespace AlveRio
                 // キーボードからの下移動
                 if (editTextBoxFocused == true && editTextBox.SelectionLength == 0 && editTextBox.SelectionStart >= editTextBox.Text.Length)
                 {
-                    // Ctrl+Down: the caret
-                    // must be at the end, and the bottom edge plus 50 must stay below the primary
-                    // screen height.
+                    // Ctrl+Down: the caret must be at the end, and the bottom edge plus 50 must
+                    // stay below the primary screen height.
                     if (this.Location.Y + this.Height + VMOVE < this.screenRect.Height)
                     {
                         this.Location = new Point(this.Location.X, this.Location.Y + VMOVE);
