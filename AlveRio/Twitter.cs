@@ -198,7 +198,8 @@ namespace AlveRio
 
         /// <summary>
         /// Runs work on a worker thread and hands the callback it returns to owner's UI thread, or
-        /// runs both on this thread when owner is null.
+        /// runs both on this thread when owner is null. When owner has closed meanwhile, the
+        /// callback is dropped.
         /// </summary>
         private static void RunFor(Form owner, Func<MethodInvoker> work)
         {
@@ -210,7 +211,13 @@ namespace AlveRio
             ThreadPool.QueueUserWorkItem(delegate
             {
                 MethodInvoker done = work();
-                owner.BeginInvoke(done);
+                try
+                {
+                    owner.BeginInvoke(done);
+                }
+                catch (InvalidOperationException)
+                {
+                }
             });
         }
 
