@@ -40,8 +40,12 @@ namespace AlveRio.Tests
                 }
             };
             boxCloser.Start();
+            Friends.RemoveAll();
             main = new AlverioMainForm();
             main.Show();
+            // The friends poller's first run empties the list before it fills it with alice's
+            // friends: the tests add theirs after it.
+            ServiceStandIn.PumpUntil(() => Friends.ContainsKey("carol"));
         }
 
         public void Dispose()
