@@ -34,9 +34,6 @@ namespace AlveRio
 
         public GoogleTranslate()
         {
-            webclient = new WebClient();
-            if (AlverioMainForm.Proxy != null)
-                webclient.Proxy = AlverioMainForm.Proxy;
             callback = null;
         }
 
@@ -56,8 +53,8 @@ namespace AlveRio
                 + "&hl=" + defaultLanguage
                 + "&key=" + AJAX_SEARCH_API_KEY;
             // The handler attaches to this WebClient only; the handler disposes it and the
-            // translate step uses a fresh client, so handlers never stack. A request after an
-            // earlier one has ended gets a fresh client too.
+            // translate step uses a fresh client, so handlers never stack. Each request's first
+            // step gets a fresh client here.
             if (webclient == null)
             {
                 webclient = new WebClient();
